@@ -8,12 +8,9 @@ using ExcelDataReader;
 using System.ServiceModel.Description;
 using System.ServiceModel.Channels;
 using TBLibrary;
-using ActiveUp.Net.Mail;
 using HtmlAgilityPack;
 using System.Drawing.Printing;
-using TrmCap;
 
-using Aspose.Cells;
 using System.Data.SqlClient;
 
 

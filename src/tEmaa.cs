@@ -11,8 +11,6 @@ namespace TransferLibrary
     using ServicePolice;
     using ExcelDataReader;
     using System.Data;
-    using Aspose.Cells;
-    using ActiveUp.Net.Mail;
     using TBLibrary;
 
 
@@ -623,18 +621,17 @@ namespace TransferLibrary
                                             yeniPolice.NetPrim = decimal.Parse(satir[baslik.NetPrim].ToString().Replace('.', ','));
                                         if (baslik.BrutPrim > 0)
                                             yeniPolice.BrutPrim = decimal.Parse(satir[baslik.BrutPrim].ToString().Replace('.', ','));
-                                        // These use the non-short-circuit '&', so the cell is read
-                                        // even when the index is 0. That reads column 0
-                                        // harmlessly. Empty cells leave the amount at its default.
-                                        if ((baslik.Komisyon > 0) & satir[baslik.Komisyon].ToString() != string.Empty)
+                                        // The cell is read only when its column was found. Empty
+                                        // cells leave the amount at its default.
+                                        if ((baslik.Komisyon > 0) && satir[baslik.Komisyon].ToString() != string.Empty)
                                             yeniPolice.Komisyon = decimal.Parse(satir[baslik.Komisyon].ToString().Replace('.', ','));
-                                        if ((baslik.GiderVergisi > 0) & satir[baslik.GiderVergisi].ToString() != string.Empty)
+                                        if ((baslik.GiderVergisi > 0) && satir[baslik.GiderVergisi].ToString() != string.Empty)
                                             yeniPolice.GiderVergisi = decimal.Parse(satir[baslik.GiderVergisi].ToString().Replace('.', ','));
-                                        if ((baslik.GuvenceHesapPayi > 0) & satir[baslik.GuvenceHesapPayi].ToString() != string.Empty)
+                                        if ((baslik.GuvenceHesapPayi > 0) && satir[baslik.GuvenceHesapPayi].ToString() != string.Empty)
                                             yeniPolice.GuvenceHesapPayi = decimal.Parse(satir[baslik.GuvenceHesapPayi].ToString().Replace('.', ','));
-                                        if ((baslik.TrafikGelistirmeFonu > 0) & satir[baslik.TrafikGelistirmeFonu].ToString() != string.Empty)
+                                        if ((baslik.TrafikGelistirmeFonu > 0) && satir[baslik.TrafikGelistirmeFonu].ToString() != string.Empty)
                                             yeniPolice.TrafikGelistirmeFonu = decimal.Parse(satir[baslik.TrafikGelistirmeFonu].ToString().Replace('.', ','));
-                                        if ((baslik.YSV > 0) & satir[baslik.YSV].ToString() != string.Empty)
+                                        if ((baslik.YSV > 0) && satir[baslik.YSV].ToString() != string.Empty)
                                             yeniPolice.YSV = decimal.Parse(satir[baslik.YSV].ToString().Replace('.', ','));
                                         if (baslik.DovizTipi > 0)
                                             yeniPolice.DovizTipi = satir[baslik.DovizTipi].ToString().Trim();

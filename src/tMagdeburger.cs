@@ -8,13 +8,95 @@ using System.ServiceModel.Configuration;
 using System.ServiceModel.Description;
 using System.ServiceModel.Channels;
 using TBLibrary;
-using ActiveUp.Net.Mail;
 using System.Web; using HtmlAgilityPack; using ExcelDataReader;
 
 namespace TransferLibrary
 {
     public partial class tMagdeburger
     {
+        public tbar.BarDurum barDurum = new tbar.BarDurum();
+        public bool SanalPos;
+        public int IsOkunan;
+        public int IsTransfer;
+        public int IsKayitli;
+        public int IsKaydedilen;
+        public EndpointAddress epPolice;
+        public List<ServicePolice.HavuzKontrol> kontrol = new List<ServicePolice.HavuzKontrol>();
+        public string log = string.Empty;
+        public string Dosya = string.Empty;
+        public string perKullanici = string.Empty;
+        public string perSifre = string.Empty;
+        public string acenKodu = string.Empty;
+        List<ServicePolice.PoliceSurrogate> nkg = new List<ServicePolice.PoliceSurrogate>();
+
+        /// <summary>
+        /// Reads Dosya (.xls or .xlsx) through excelOku2 and sends the new policies to the pool.
+        /// The pool answers after this returns; its count arrives in IsKaydedilen.
+        /// </summary>
+        public List<ServicePolice.PoliceSurrogate> Transfer()
+        {
+            log = Durum.Log(0);
+            barDurum.Durum++;
+            LogYaz("Dosya taranmaya başlıyor", string.Empty);
+            try
+            {
+                using (var stream = System.IO.File.Open(Dosya, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                    excelOku2(ExcelReaderFactory.CreateReader(stream));
+                log = Durum.Log(10);
+                barDurum.Durum++;
+                if (nkg.Count > 0)
+                    HavuzaGonder();
+                else if (IsOkunan > 0)
+                    LogYaz(IsOkunan + " adet poliçe bilgisi okunmuştur. Aktarılacak veri bulunamadı.", string.Empty);
+            }
+            catch
+            {
+                log = Durum.Log(5);
+                barDurum.Durum++;
+                LogYaz(log, "Bilinmeyen bir hata oluştu");
+            }
+            return nkg;
+        }
+
+        void HavuzaGonder()
+        {
+            LogYaz(IsOkunan + " adet poliçe okunmuştur. " + IsTransfer + " adet transfere uygun bulunmuştur. Transfer başlatılıyor...", string.Empty);
+            var servis = new ServicePolice.PoliceServiceClient("BasicHttpBinding_IPoliceService", epPolice);
+            servis.HavuzEkleSPCompleted += HavuzEkleTamamlandi;
+            servis.HavuzEkleSPAsync(perKullanici, perSifre, nkg);
+        }
+
+        /// <summary>
+        /// Counts the policies the pool took (isAktif) into IsKaydedilen. A failed call is ignored.
+        /// </summary>
+        void HavuzEkleTamamlandi(object sender, ServicePolice.HavuzEkleSPCompletedEventArgs e)
+        {
+            try
+            {
+                var sonuc = e.Result;
+                int kaydedilen = sonuc.Count(p => p.isAktif);
+                IsKaydedilen += kaydedilen;
+                barDurum.Durum++;
+                if (kaydedilen > 0)
+                    LogYaz(IsOkunan + " adet poliçe okunmuştur. " + IsKaydedilen + " adedi transfer sırasına alınmıştır.", string.Empty);
+                else if (sonuc.Count > 0)
+                    LogYaz(sonuc.Count + " adet poliçe transfer sırasında transfere uygun bulunmamıştır.", "Bilinmeyen bir hata oluştu");
+            }
+            catch { }
+        }
+
+        void LogYaz(string aciklama, string tanim)
+        {
+            var logKaydi = new ServicePolice.PoliceLogSurregate();
+            logKaydi.TabloAdi = "Magdeburger";
+            logKaydi.IslemTarihi = DateTime.Now;
+            logKaydi.LogIslemTipiNo = ServicePolice.PoliceLogIslemTipi.Transfer;
+            logKaydi.LogAciklama = aciklama;
+            logKaydi.LogTanim = tanim;
+            var servis = new ServicePolice.PoliceServiceClient("BasicHttpBinding_IPoliceService", epPolice);
+            servis.PoliceLogEkleAsync(perKullanici, perSifre, logKaydi);
+        }
+
         /// <summary>
         /// Reads one insurer export sheet into nkg. Row index 2 of the first table is the header
         /// row and maps column positions into pb. Each later row either starts a policy (policy
