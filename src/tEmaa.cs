@@ -975,7 +975,7 @@ namespace TransferLibrary
                                                     // the enclosing if already rules it out, so "0000"
                                                     // is never used.
                                                     yeniPolice.ZeyilKodu = zeyilBilgisi[0] == null ? "0000" : zeyilBilgisi[0].ToString();
-                                                    if (baslik.isAktif == 0 && zeyilBilgisi[1] != null)
+                                                    if (baslik.isAktif < 1 && zeyilBilgisi[1] != null)
                                                     {
                                                         yeniPolice.isAktif = bool.Parse(zeyilBilgisi[1].ToString());
                                                     }
@@ -1972,7 +1972,7 @@ namespace TransferLibrary
         public string TarihFormatDuzenle(String str, char op = '-')
         {
             string[] c = new string[3];
-            c = str.Substring(0, 10).Split(op);
+            c = str.Substring(0, 10).Split(op, 'T', ' ');
             if (c[2].Length == 1)
             {
                 c[2] = "0" + c[2];

@@ -516,7 +516,7 @@ namespace TransferLibrary
                                     else
                                         ps.SigortaEttirenTCVergi = ps.TCVergiNo;
                                     ps.SEKimlikTipi = ps.SigortaEttirenTCVergi.Length == 11 ? 0 : 1;
-                                    if (pb.SigortaEttirenUnvan > -1)
+                                    if (pb.SigortaEttirenAdi > -1)
                                         ps.SigortaEttirenAdi = cols[pb.SigortaEttirenAdi].ToString();
                                     else
                                         ps.SigortaEttirenAdi = ps.SigortaliUnvan;
@@ -564,7 +564,7 @@ namespace TransferLibrary
                                     {
                                         try
                                         {
-                                            ps.SigortaliUnvan = ps.SigortaEttirenUnvan;
+                                            ps.SigortaliUnvan = ps.SigortaEttirenAdi;
                                             if (ps.TCVergiNo.Length == 11)
                                             {
                                                 adiSoyadiBol = new char[1];

@@ -675,14 +675,13 @@ namespace TransferLibrary
         }
 
         /// <summary>
-        /// Turns "yyyy-MM-dd..." into "dd.MM.yyyy" and pads single-digit parts, so "2020-3-5xxxx"
-        /// becomes "05.3.2020" only if the first 10 characters split into exactly three parts; a
-        /// shorter string throws.
+        /// Turns "yyyy-MM-dd..." into "dd.MM.yyyy" and pads single-digit parts, so "2020-3-5T..."
+        /// becomes "05.03.2020"; a string shorter than 10 characters throws.
         /// </summary>
         public string TarihFormatDuzenle(string str, char op = '-')
         {
             string[] s = new string[3];
-            s = str.Substring(0, 10).Split(op);
+            s = str.Substring(0, 10).Split(op, 'T', ' ');
             if (s[2].Length == 1) s[2] = "0" + s[2];
             if (s[1].Length == 1) s[1] = "0" + s[1];
             return s[2] + '.' + s[1] + '.' + s[0];
