@@ -20,7 +20,7 @@ namespace TransferLibrary.Tests
 
         public TestHavuzu()
         {
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
+            TurkceKultur();
             TcpListener dinleyici = new TcpListener(IPAddress.Loopback, 0);
             dinleyici.Start();
             int port = ((IPEndPoint)dinleyici.LocalEndpoint).Port;
@@ -28,6 +28,11 @@ namespace TransferLibrary.Tests
             string adres = "http://127.0.0.1:" + port + "/PoliceService.svc";
             host = HavuzServisi.Baslat(Servis, adres);
             Adres = new EndpointAddress(adres);
+        }
+
+        public static void TurkceKultur()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
         }
 
         /// <summary>

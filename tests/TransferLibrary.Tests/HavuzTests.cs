@@ -1,0 +1,68 @@
+using System.IO;
+using TBLibrary;
+using Xunit;
+
+namespace TransferLibrary.Tests
+{
+    public class HavuzTests
+    {
+        [Fact]
+        public void ARepeatedTransferIsAnsweredAlreadyPooled()
+        {
+            using (TestHavuzu havuz = new TestHavuzu())
+            {
+                string emaaDosyasi = XlsxYazici.Yaz(new[]
+                {
+                    new object[] { "Liste" },
+                    new object[] { "Sıra", "Poliçe No", "Zeyil No", "Yenileme No", "Sigortalı Adı Soyadı / Unvan", "Brüt Prim Tutarı" },
+                    new object[] { 1, "E-1", "0", "0", "Ali Kaya", 100 }
+                });
+                string hayatDosyasi = XlsxYazici.Yaz(new[]
+                {
+                    new object[] { "Poliçe No", "Zeyil No", "Sigortalı Unvanı", "Sigorta Ettiren Unvanı" },
+                    new object[] { "H-1", "0", "ALI KAYA", "ALI KAYA" }
+                });
+                foreach (int tekrar in new[] { 1, 2 })
+                {
+                    tEmaa emaa = new tEmaa { Dosya = emaaDosyasi, epPolice = havuz.Adres };
+                    tQuickHayat hayat = new tQuickHayat { Dosya = hayatDosyasi, epPolice = havuz.Adres };
+                    Assert.Single(emaa.Transfer());
+                    Assert.Single(hayat.Transfer());
+                    Assert.True(TestHavuzu.Bekle(() => havuz.Servis.Loglar.Count >= 6 * tekrar));
+                    Assert.Equal(tekrar == 1 ? 1 : 0, emaa.IsKaydedilen);
+                    Assert.Equal(tekrar == 1 ? 1 : 0, hayat.IsKaydedilen);
+                }
+                Assert.True(havuz.LogGeldi("1 adedi transfer sırasında transfere uygun bulunmamıştır"));
+                Assert.True(havuz.LogGeldi("1 adet poliçe daha önce transfer edildi"));
+                Assert.Equal(2, havuz.Servis.Havuz.Count);
+                File.Delete(emaaDosyasi);
+                File.Delete(hayatDosyasi);
+            }
+        }
+
+        [Fact]
+        public void AnUnreadableFileSendsNothing()
+        {
+            using (TestHavuzu havuz = new TestHavuzu())
+            {
+                string eksik = Path.Combine(Path.GetTempPath(), "yok.xlsx");
+                string csv = XlsxYazici.Yaz(new[] { new object[] { "Poliçe No" }, new object[] { "H-1" } }, ".csv");
+                tEmaa emaa = new tEmaa { Dosya = eksik, epPolice = havuz.Adres };
+                tQuickHayat hayat = new tQuickHayat { Dosya = csv, epPolice = havuz.Adres };
+                tMagdeburger magdeburger = new tMagdeburger { Dosya = eksik, epPolice = havuz.Adres };
+
+                Assert.Empty(emaa.Transfer());
+                Assert.Empty(hayat.Transfer());
+                Assert.Empty(magdeburger.Transfer());
+
+                // tEmaa and tQuickHayat swallow the error while reading; tMagdeburger reports it.
+                Assert.Equal(Durum.Log(10), emaa.log);
+                Assert.Equal(Durum.Log(10), hayat.log);
+                Assert.Equal(Durum.Log(5), magdeburger.log);
+                Assert.True(havuz.LogGeldi("Magdeburger: " + Durum.Log(5) + " (Bilinmeyen bir hata oluştu)"));
+                Assert.Empty(havuz.Servis.Havuz);
+                File.Delete(csv);
+            }
+        }
+    }
+}
