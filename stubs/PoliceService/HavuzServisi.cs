@@ -14,7 +14,6 @@ namespace PoliceService
     {
         public readonly List<PoliceSurrogate> Havuz = new List<PoliceSurrogate>();
         public readonly List<string> Loglar = new List<string>();
-        readonly HashSet<string> anahtarlar = new HashSet<string>();
 
         public List<PoliceSurrogate> HavuzEkleSP(string kullaniciAdi, string sifre, List<PoliceSurrogate> police)
         {
@@ -22,7 +21,7 @@ namespace PoliceService
             {
                 foreach (PoliceSurrogate p in police)
                 {
-                    p.isAktif = anahtarlar.Add(p.SirketKodu + "|" + p.PoliceNo + "|" + p.ZeyilNo + "|" + p.YenilemeNo);
+                    p.isAktif = !Havuz.Exists(h => h.SirketKodu == p.SirketKodu && h.PoliceNo == p.PoliceNo && h.ZeyilNo == p.ZeyilNo && h.YenilemeNo == p.YenilemeNo);
                     p.Result = p.isAktif ? "Police Kaydedildi" : "Police Daha once kaydedilmiş.";
                     if (p.isAktif)
                         Havuz.Add(p);
