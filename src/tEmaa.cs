@@ -216,10 +216,7 @@ namespace TransferLibrary
                     }
                     else if (sonuc.Where(p => p.isAktif != true).Count() > 0)
                     {
-                        // This message begins with IsKaydedilen, not IsOkunan, as the "read"
-                        // count. When this branch runs, no active record was counted in this call,
-                        // so IsKaydedilen holds only what earlier calls added, often 0.
-                        LogYaz(IsKaydedilen + " adet poliçe okunmuştur. " + sonuc.Where(p => p.isAktif != true).Count() + " adedi transfer sırasında transfere uygun bulunmamıştır.", "Bilinmeyen bir hata oluştu");
+                        LogYaz(IsOkunan + " adet poliçe okunmuştur. " + sonuc.Where(p => p.isAktif != true).Count() + " adedi transfer sırasında transfere uygun bulunmamıştır.", "Bilinmeyen bir hata oluştu");
 
                     }
 
@@ -773,10 +770,9 @@ namespace TransferLibrary
                                                 yeniPolice.Arac.ModelYili = yeniPolice.AracModelYili;
                                                 yeniPolice.Arac.MotorNo = yeniPolice.AracMotorNo;
                                                 yeniPolice.Arac.Plaka = yeniPolice.Plaka;
-                                                // SigortaliUnvan is only set later, in the
-                                                // name-splitting step, so RuhsatSahibi is still null
-                                                // at this point.
-                                                yeniPolice.Arac.RuhsatSahibi = yeniPolice.SigortaliUnvan;
+                                                // SigortaliAdi still holds the whole name or title
+                                                // here; it is split further down.
+                                                yeniPolice.Arac.RuhsatSahibi = yeniPolice.SigortaliAdi;
                                                 yeniPolice.Arac.SasiNo = yeniPolice.AracSasiNo;
                                                 yeniPolice.Arac.TescilKod = yeniPolice.tescilKod;
                                                 yeniPolice.Arac.TescilNo = yeniPolice.tescilNo;

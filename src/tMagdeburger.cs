@@ -334,7 +334,7 @@ namespace TransferLibrary
                                 IsOkunan++;
                                 barDurum.Durum++;
                                 // These three values stay set after this row. Follow-up rows use
-                                // policeNo and yenilemeNo to find the policy they belong to.
+                                // them to find the policy they belong to.
                                 policeNo = cols[pb.PoliceNo].ToString();
                                 zeyilNo = cols[pb.ZeyilNo].ToString();
                                 yenilemeNo = cols[pb.YenilemeNo].ToString();
@@ -756,9 +756,8 @@ namespace TransferLibrary
                                         if (pb.TaksitTutari > -1)
                                             tselist.Tutar = Decimal.Parse(cols[pb.TaksitTutari].ToString().Replace(".", ","));
                                         // On negative-premium policies a positive installment is
-                                        // negated: 250 becomes -250. Amounts already at or below
-                                        // -1 stay as they are.
-                                        if (ps.BrutPrim < 0 && tselist.Tutar > -1.0m) tselist.Tutar = tselist.Tutar * -1;
+                                        // negated: 250 becomes -250.
+                                        if (ps.BrutPrim < 0 && tselist.Tutar > 0) tselist.Tutar = tselist.Tutar * -1;
                                         tselist.OdenenTutar = 0;
                                         tselist.SanalPos = ps.SanalPos;
                                         // Every installment is marked as collected by the company,
@@ -784,11 +783,9 @@ namespace TransferLibrary
                             }
                             else if (pb.TaksitTarihi > -1 && pb.TaksitTutari > -1 && policeNo != string.Empty)
                             {
-                                // The follow-up row is matched to the last policy seen by policy
-                                // and renewal number, not endorsement number. With several
-                                // endorsements of one policy in nkg, the first one added gets the
-                                // installment.
-                                ps = nkg.Where(x => x.PoliceNo == policeNo && x.YenilemeNo == yenilemeNo).FirstOrDefault();
+                                // The follow-up row is matched to the last policy seen by policy,
+                                // endorsement and renewal number.
+                                ps = nkg.Where(x => x.PoliceNo == policeNo && x.ZeyilNo == zeyilNo && x.YenilemeNo == yenilemeNo).FirstOrDefault();
                                 if (ps != null)
                                 {
                                     var tarih = Convert.ToDateTime(cols[pb.TaksitTarihi].ToString().Replace("/", ".").Replace(" ", string.Empty));
@@ -802,7 +799,7 @@ namespace TransferLibrary
                                         tselist.TaksitNo = ps.Taksit.Count + 1;
                                         tselist.Tarih = tarih;
                                         tselist.Tutar = Decimal.Parse(cols[pb.TaksitTutari].ToString().Replace(".", ","));
-                                        if (ps.BrutPrim < 0 && tselist.Tutar > -1.0m) tselist.Tutar = tselist.Tutar * -1;
+                                        if (ps.BrutPrim < 0 && tselist.Tutar > 0) tselist.Tutar = tselist.Tutar * -1;
                                         tselist.OdenenTutar = 0;
                                         tselist.SanalPos = ps.SanalPos;
                                         tselist.isSirket = true;

@@ -144,7 +144,7 @@ namespace TransferLibrary
                     }
                     else if (list.Where(p => p.Result == "Police Daha once kaydedilmiş.").Count() > 0)
                     {
-                        var say = IsKaydedilen.ToString();
+                        var say = IsOkunan.ToString();
                         var siz = " Adet poliçe içerisinden ";
                         var xsay = list.Where(p => p.Result == "Police Daha once kaydedilmiş.").Count();
                         LogYaz(say + siz+xsay.ToString() + " adet poliçe daha önce transfer edildi.", "Excel okuma hatası");

@@ -84,9 +84,9 @@ namespace TransferLibrary.Tests
                 Assert.Equal(new[] { "R-2", "R-3", "R-4", "R-5" }, police.Select(p => p.PoliceNo));
                 PoliceSurrogate doviz = police[0], yabanci = police[1], iade = police[2], iptal = police[3];
                 // A tax number keeps the whole name; a foreign currency is converted with Kur.
-                Assert.Equal(new object[] { "Deniz Ticaret Ltd", "", 1, 3050m, 3660m, "06ABC12", "06ABC12", true, "1" },
+                Assert.Equal(new object[] { "Deniz Ticaret Ltd", "", 1, 3050m, 3660m, "06ABC12", "06ABC12", "Deniz Ticaret Ltd", true, "1" },
                     new object[] { doviz.SigortaliAdi, doviz.SigortaliSoyadi, doviz.SKimlikTipi, doviz.NetPrimTL, doviz.BrutPrimTL, doviz.Plaka,
-                        doviz.Arac.Plaka, doviz.SanalPos, doviz.ZeyilKodu });
+                        doviz.Arac.Plaka, doviz.Arac.RuhsatSahibi, doviz.SanalPos, doviz.ZeyilKodu });
                 // With no ID at all the foreign ID goes to both parties; an unknown endorsement keeps "0".
                 Assert.Equal(new object[] { "John", "Smith", "99123456789", "99123456789", 2, 2, "0" },
                     new object[] { yabanci.SigortaliAdi, yabanci.SigortaliSoyadi, yabanci.TCVergiNo, yabanci.SigortaEttirenTCVergi, yabanci.SKimlikTipi,

@@ -20,7 +20,8 @@ namespace TransferLibrary.Tests
                 string hayatDosyasi = XlsxYazici.Yaz(new[]
                 {
                     new object[] { "Poliçe No", "Zeyil No", "Sigortalı Unvanı", "Sigorta Ettiren Unvanı" },
-                    new object[] { "H-1", "0", "ALI KAYA", "ALI KAYA" }
+                    new object[] { "H-1", "0", "ALI KAYA", "ALI KAYA" },
+                    new object[] { null, null, "Toplam" }
                 });
                 foreach (int tekrar in new[] { 1, 2 })
                 {
@@ -32,8 +33,8 @@ namespace TransferLibrary.Tests
                     Assert.Equal(tekrar == 1 ? 1 : 0, emaa.IsKaydedilen);
                     Assert.Equal(tekrar == 1 ? 1 : 0, hayat.IsKaydedilen);
                 }
-                Assert.True(havuz.LogGeldi("1 adedi transfer sırasında transfere uygun bulunmamıştır"));
-                Assert.True(havuz.LogGeldi("1 adet poliçe daha önce transfer edildi"));
+                Assert.True(havuz.LogGeldi("Emaa: 1 adet poliçe okunmuştur. 1 adedi transfer sırasında transfere uygun bulunmamıştır. (Bilinmeyen bir hata oluştu)"));
+                Assert.True(havuz.LogGeldi("OzelPolice: 1 Adet poliçe içerisinden 1 adet poliçe daha önce transfer edildi. (Excel okuma hatası)"));
                 Assert.Equal(2, havuz.Servis.Havuz.Count);
                 File.Delete(emaaDosyasi);
                 File.Delete(hayatDosyasi);

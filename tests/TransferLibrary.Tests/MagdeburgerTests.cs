@@ -53,13 +53,16 @@ namespace TransferLibrary.Tests
                         "Deniz Yilmaz", "EVET", "15/03/2024", 800 },
                     new object[] { _, _, _, _, _, _, _, _, _, _, _, _, _, _, _, _, "15/04/2024", 800 },
                     new object[] { _, _, _, _, _, _, _, _, _, _, _, _, _, _, _, _, "15/04/2024", 800 },
+                    new object[] { "M-1", "1", "0", "02", "HAYIR", "16/03/2024", "310", -1, -1, "12312312312", _, "Ali Veli Kaya", "12312312312", _,
+                        "Deniz Yilmaz", "HAYIR", "16/03/2024", -0.5 },
+                    new object[] { _, _, _, _, _, _, _, _, _, _, _, _, _, _, _, _, "16/04/2024", -0.5 },
                     new object[] { "M-2", "1", "0", "99", "EVET", "20/03/2024", "999", 100, 150, _, _, _, "98765432109", _, "Ayşe Demir", "HAYIR", _, _ });
                 tMagdeburger magdeburger = new tMagdeburger { Dosya = dosya, epPolice = havuz.Adres };
 
                 List<PoliceSurrogate> police = magdeburger.Transfer();
 
-                Assert.Equal(new[] { "M-1", "M-2" }, police.Select(p => p.PoliceNo));
-                PoliceSurrogate kasko = police[0], iptal = police[1];
+                Assert.Equal(new[] { "M-1", "M-1", "M-2" }, police.Select(p => p.PoliceNo));
+                PoliceSurrogate kasko = police[0], iade = police[1], iptal = police[2];
                 // The policyholder's name comes from its own column, split as an 11-digit ID.
                 Assert.Equal(new object[] { "Ali Veli", "Kaya", "Deniz", "Yilmaz" },
                     new object[] { kasko.SigortaliAdi, kasko.SigortaliSoyadi, kasko.SigortaEttirenAdi, kasko.SigortaEttirenSoyadi });
@@ -68,6 +71,8 @@ namespace TransferLibrary.Tests
                 Assert.Equal(new[] { new DateTime(2024, 3, 15), new DateTime(2024, 4, 15) }, kasko.Taksit.Select(t => t.Tarih));
                 Assert.Equal(new[] { 1, 2 }, kasko.Taksit.Select(t => t.TaksitNo));
                 Assert.All(kasko.Taksit, t => Assert.True(t.SanalPos));
+                // An endorsement's follow-up row goes to that endorsement; a refund's amount under 1 keeps its sign.
+                Assert.Equal(new[] { -0.5m, -0.5m }, iade.Taksit.Select(t => t.Tutar));
                 // With no insured ID, the insured is taken from the policyholder.
                 Assert.Equal(new object[] { "Ayşe Demir", "Ayşe Demir", "Ayşe Demir" },
                     new object[] { iptal.SigortaliUnvan, iptal.SigortaliAdi, iptal.SigortaEttirenUnvan });
