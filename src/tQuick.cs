@@ -738,7 +738,9 @@ namespace TransferLibrary
 												tQuick.poj.Arac.ModelYili = tQuick.poj.AracModelYili;
 												tQuick.poj.Arac.MotorNo = tQuick.poj.AracMotorNo;
 												tQuick.poj.Arac.Plaka = tQuick.poj.Plaka;
-												tQuick.poj.Arac.RuhsatSahibi = tQuick.poj.SigortaliUnvan;
+												// SigortaliAdi still holds the whole name or title
+												// here; it is split further down.
+												tQuick.poj.Arac.RuhsatSahibi = tQuick.poj.SigortaliAdi;
 												tQuick.poj.Arac.SasiNo = tQuick.poj.AracSasiNo;
 												tQuick.poj.Arac.TescilKod = tQuick.poj.tescilKod;
 												tQuick.poj.Arac.TescilNo = tQuick.poj.tescilNo;
@@ -749,9 +751,8 @@ namespace TransferLibrary
 												// Only codes longer than 5 characters are split. The
 												// first 3 characters become MarkaKodu and the rest
 												// becomes TipKodu, so "123456" gives "123" and
-												// "456". A null AracKodu throws here and the
-												// remaining vehicle fields stay unset.
-												if (tQuick.poj.AracKodu.Length > 5)
+												// "456".
+												if (tQuick.poj.AracKodu != null && tQuick.poj.AracKodu.Length > 5)
 												{
 													tQuick.poj.Arac.MarkaKodu = tQuick.poj.AracKodu.Substring(0, 3);
 													tQuick.poj.Arac.TipKodu = tQuick.poj.AracKodu.Substring(3);
@@ -797,17 +798,15 @@ namespace TransferLibrary
 											}
 											else
 											{
-												// Conversion multiplies in float and rounds to 2
+												// Conversion multiplies in decimal and rounds to 2
 												// places. For example, 100.00 × 30.5 gives 3050.00.
-												// Float holds about 7 significant digits, so large
-												// amounts can lose cents.
-												tQuick.poj.NetPrimTL = System.Math.Round(System.Convert.ToDecimal((float)(float)tQuick.poj.NetPrim * tQuick.poj.Kur), 2);
-												tQuick.poj.BrutPrimTL = System.Math.Round(System.Convert.ToDecimal((float)(float)tQuick.poj.BrutPrim * tQuick.poj.Kur), 2);
-												tQuick.poj.KomisyonTL = System.Math.Round(System.Convert.ToDecimal((float)(float)tQuick.poj.Komisyon * tQuick.poj.Kur), 2);
-												tQuick.poj.GiderVergisiTL = System.Math.Round(System.Convert.ToDecimal((float)(float)tQuick.poj.GiderVergisi * tQuick.poj.Kur), 2);
-												tQuick.poj.YSVTL = System.Math.Round(System.Convert.ToDecimal((float)(float)tQuick.poj.YSV * tQuick.poj.Kur), 2);
-												tQuick.poj.TrafikGelistirmeFonuTL = System.Math.Round(System.Convert.ToDecimal((float)(float)tQuick.poj.TrafikGelistirmeFonu * tQuick.poj.Kur), 2);
-												tQuick.poj.GuvenceHesapPayiTL = System.Math.Round(System.Convert.ToDecimal((float)(float)tQuick.poj.GuvenceHesapPayi * tQuick.poj.Kur), 2);
+												tQuick.poj.NetPrimTL = System.Math.Round(tQuick.poj.NetPrim * (decimal)tQuick.poj.Kur, 2);
+												tQuick.poj.BrutPrimTL = System.Math.Round(tQuick.poj.BrutPrim * (decimal)tQuick.poj.Kur, 2);
+												tQuick.poj.KomisyonTL = System.Math.Round(tQuick.poj.Komisyon * (decimal)tQuick.poj.Kur, 2);
+												tQuick.poj.GiderVergisiTL = System.Math.Round(tQuick.poj.GiderVergisi * (decimal)tQuick.poj.Kur, 2);
+												tQuick.poj.YSVTL = System.Math.Round(tQuick.poj.YSV * (decimal)tQuick.poj.Kur, 2);
+												tQuick.poj.TrafikGelistirmeFonuTL = System.Math.Round(tQuick.poj.TrafikGelistirmeFonu * (decimal)tQuick.poj.Kur, 2);
+												tQuick.poj.GuvenceHesapPayiTL = System.Math.Round(tQuick.poj.GuvenceHesapPayi * (decimal)tQuick.poj.Kur, 2);
 											}
 										}
 										catch
@@ -822,11 +821,10 @@ namespace TransferLibrary
 											if (tQuick.poj.TCVergiNo.Length == 11)
 											{
 												string sigortaliAdi = tQuick.poj.SigortaliAdi;
-                                                // If the name has no space, LastIndexOf returns -1
-                                                // and Substring throws. Nothing catches that inside
-                                                // this block, so the whole row is dropped by the
-                                                // handler around the row. For example, "Ali Veli
-                                                // Kaya" gives "Ali Veli" and "Kaya".
+                                                // A name with no space keeps the whole name and an
+                                                // empty surname. For example, "Ali Veli Kaya" gives
+                                                // "Ali Veli" and "Kaya".
+                                                if (sigortaliAdi == null || sigortaliAdi.IndexOf(' ') < 0) sigortaliAdi += " ";
                                                 int startIndex1 = sigortaliAdi.LastIndexOf(' ');
                                                 int length1 = sigortaliAdi.Length - sigortaliAdi.LastIndexOf(' ');
 												string str1 = sigortaliAdi.Substring(startIndex1, length1).Trim();
@@ -846,6 +844,7 @@ namespace TransferLibrary
 										if (tQuick.poj.TCVergiNo == null)
 										{
 											string sigortaliAdi = tQuick.poj.SigortaliAdi;
+											if (sigortaliAdi == null || sigortaliAdi.IndexOf(' ') < 0) sigortaliAdi += " ";
 											string str1 = sigortaliAdi.Substring(sigortaliAdi.LastIndexOf(' '), sigortaliAdi.Length - sigortaliAdi.LastIndexOf(' ')).Trim();
 											tQuick.poj.SigortaliSoyadi = str1;
 											string str2 = sigortaliAdi.Substring(0, sigortaliAdi.LastIndexOf(' '));
@@ -863,6 +862,7 @@ namespace TransferLibrary
 											if (tQuick.poj.SigortaEttirenTCVergi.Length == 11)
 											{
 												string sigortaEttirenAdi = tQuick.poj.SigortaEttirenAdi;
+												if (sigortaEttirenAdi == null || sigortaEttirenAdi.IndexOf(' ') < 0) sigortaEttirenAdi += " ";
                                                 int startIndex1 = sigortaEttirenAdi.LastIndexOf(' ');
                                                 int length1 = sigortaEttirenAdi.Length - sigortaEttirenAdi.LastIndexOf(' ');
 												string str1 = sigortaEttirenAdi.Substring(startIndex1, length1).Trim();
@@ -880,6 +880,7 @@ namespace TransferLibrary
 										if (tQuick.poj.SigortaEttirenTCVergi == null)
 										{
 											string sigortaEttirenAdi = tQuick.poj.SigortaEttirenAdi;
+											if (sigortaEttirenAdi == null || sigortaEttirenAdi.IndexOf(' ') < 0) sigortaEttirenAdi += " ";
 											string str1 = sigortaEttirenAdi.Substring(sigortaEttirenAdi.LastIndexOf(' '), sigortaEttirenAdi.Length - sigortaEttirenAdi.LastIndexOf(' ')).Trim();
 											tQuick.poj.SigortaEttirenSoyadi = str1;
 											string str2 = sigortaEttirenAdi.Substring(0, sigortaEttirenAdi.LastIndexOf(' '));
@@ -936,7 +937,7 @@ namespace TransferLibrary
 										// party has an identity number. Both parties then get it
 										// with identity type 2.
 										if (policeBaslik.YabanciKimlikNo > 0 && tQuick.poj.TCVergiNo == null
-                                            & tQuick.poj.SigortaEttirenTCVergi == null)
+                                            & tQuick.poj.SigortaEttirenTCVergi == null && pne(jtoken1, bl.bdj(-1330794457) + policeBaslik.YabanciKimlikNo.ToString()))
 										{
 											tQuick.poj.TCVergiNo = ((object)jtoken1[(object)(bl.bdj(-1330794457) + policeBaslik.YabanciKimlikNo.ToString())]).ToString();
 											tQuick.poj.SigortaEttirenTCVergi = tQuick.poj.TCVergiNo;
