@@ -19,6 +19,7 @@ namespace TransferLibrary
         public int IsOkunan;
         public int IsTransfer;
         public int IsKayitli;
+        public int IsHatali;
         public int IsKaydedilen;
         public EndpointAddress epPolice;
         public List<ServicePolice.HavuzKontrol> kontrol = new List<ServicePolice.HavuzKontrol>();
@@ -67,7 +68,8 @@ namespace TransferLibrary
         }
 
         /// <summary>
-        /// Counts the policies the pool took (isAktif) into IsKaydedilen. A failed call is ignored.
+        /// Counts the policies the pool took (isAktif) into IsKaydedilen. A failed call sets log to
+        /// the error status and is logged.
         /// </summary>
         void HavuzEkleTamamlandi(object sender, ServicePolice.HavuzEkleSPCompletedEventArgs e)
         {
@@ -82,7 +84,12 @@ namespace TransferLibrary
                 else if (sonuc.Count > 0)
                     LogYaz(sonuc.Count + " adet poliçe transfer sırasında transfere uygun bulunmamıştır.", "Bilinmeyen bir hata oluştu");
             }
-            catch { }
+            catch
+            {
+                log = Durum.Log(5);
+                barDurum.Durum++;
+                LogYaz(log, "Bilinmeyen bir hata oluştu");
+            }
         }
 
         void LogYaz(string aciklama, string tanim)
@@ -132,7 +139,7 @@ namespace TransferLibrary
                         // above -1.
                         if (i == 2)
                         {
-                            for (j = 0; j <= (excelReader.AsDataSet().Tables[0].Columns.Count); j++)
+                            for (j = 0; j < (excelReader.AsDataSet().Tables[0].Columns.Count); j++)
                             {
                                 // A null cell is skipped, so a blank header leaves that column
                                 // unmapped.
@@ -351,16 +358,17 @@ namespace TransferLibrary
                                     ps.PoliceNo = policeNo;
                                     ps.ZeyilNo = zeyilNo;
                                     ps.YenilemeNo = yenilemeNo;
-                                    // Slashes become dots and all spaces are removed before
+                                    // Slashes become dots and outer spaces are trimmed before
                                     // parsing in the current culture. "15/03/2020" becomes
-                                    // "15.03.2020". A value that still fails to parse throws, and
-                                    // the whole row is dropped by the row-level catch.
+                                    // "15.03.2020", and a date cell's "15.03.2020 00:00:00"
+                                    // keeps its time apart. A value that still fails to parse
+                                    // throws, and the whole row is dropped by the row-level catch.
                                     if (pb.TanzimTarihi > -1)
-                                        ps.TanzimTarihi = DateTime.Parse(cols[pb.TanzimTarihi].ToString().Replace("/", ".").Replace(" ", string.Empty));
+                                        ps.TanzimTarihi = DateTime.Parse(cols[pb.TanzimTarihi].ToString().Replace("/", ".").Trim());
                                     if (pb.BaslangicTarihi > -1)
-                                        ps.BaslangicTarihi = DateTime.Parse(cols[pb.BaslangicTarihi].ToString().Replace("/", ".").Replace(" ", string.Empty));
+                                        ps.BaslangicTarihi = DateTime.Parse(cols[pb.BaslangicTarihi].ToString().Replace("/", ".").Trim());
                                     if (pb.BitisTarihi > -1)
-                                        ps.BitisTarihi = DateTime.Parse(cols[pb.BitisTarihi].ToString().Replace("/", ".").Replace(" ", string.Empty));
+                                        ps.BitisTarihi = DateTime.Parse(cols[pb.BitisTarihi].ToString().Replace("/", ".").Trim());
                                     ps.UrunKodu = cols[pb.UrunKodu].ToString();
                                     if(pb.UrunAdi>-1)
                                         ps.UrunAdi = cols[pb.UrunAdi].ToString();
@@ -453,18 +461,16 @@ namespace TransferLibrary
                                         }
                                         else
                                         {
-                                            // Foreign amounts are multiplied through float and
+                                            // Foreign amounts are multiplied in decimal and
                                             // rounded to 2 places. A net premium of 100 at rate
-                                            // 30.5 gives NetPrimTL 3050.00. Because of the float
-                                            // step, large amounts carry only about 7 significant
-                                            // digits before rounding.
-                                            ps.NetPrimTL = Math.Round(Convert.ToDecimal((float)ps.NetPrim * ps.Kur), 2);
-                                            ps.BrutPrimTL = Math.Round(Convert.ToDecimal((float)ps.BrutPrim * ps.Kur), 2);
-                                            ps.KomisyonTL = Math.Round(Convert.ToDecimal((float)ps.Komisyon * ps.Kur), 2);
-                                            ps.GiderVergisiTL = Math.Round(Convert.ToDecimal((float)ps.GiderVergisi * ps.Kur), 2);
-                                            ps.YSVTL = Math.Round(Convert.ToDecimal((float)ps.YSV * ps.Kur), 2);
-                                            ps.TrafikGelistirmeFonuTL = Math.Round(Convert.ToDecimal((float)ps.TrafikGelistirmeFonu * ps.Kur), 2);
-                                            ps.GuvenceHesapPayiTL = Math.Round(Convert.ToDecimal((float)ps.GuvenceHesapPayi * ps.Kur), 2);
+                                            // 30.5 gives NetPrimTL 3050.00.
+                                            ps.NetPrimTL = Math.Round(ps.NetPrim * (decimal)ps.Kur, 2);
+                                            ps.BrutPrimTL = Math.Round(ps.BrutPrim * (decimal)ps.Kur, 2);
+                                            ps.KomisyonTL = Math.Round(ps.Komisyon * (decimal)ps.Kur, 2);
+                                            ps.GiderVergisiTL = Math.Round(ps.GiderVergisi * (decimal)ps.Kur, 2);
+                                            ps.YSVTL = Math.Round(ps.YSV * (decimal)ps.Kur, 2);
+                                            ps.TrafikGelistirmeFonuTL = Math.Round(ps.TrafikGelistirmeFonu * (decimal)ps.Kur, 2);
+                                            ps.GuvenceHesapPayiTL = Math.Round(ps.GuvenceHesapPayi * (decimal)ps.Kur, 2);
                                         }
                                     }
                                     catch { }
@@ -509,12 +515,9 @@ namespace TransferLibrary
                                     if (pb.SigortaEttirenTCKimlikNo > -1)
                                         ps.SigortaEttirenTCVergi = cols[pb.SigortaEttirenTCKimlikNo].ToString();
                                     // When the policyholder's ID is empty, the policyholder's tax
-                                    // number column is used. When it is filled, the insured's
-                                    // number is written over it.
+                                    // number column is used.
                                     if (string.IsNullOrEmpty(ps.SigortaEttirenTCVergi))
                                         ps.SigortaEttirenTCVergi = cols[pb.SigortaEttirenVergiNo].ToString();
-                                    else
-                                        ps.SigortaEttirenTCVergi = ps.TCVergiNo;
                                     ps.SEKimlikTipi = ps.SigortaEttirenTCVergi.Length == 11 ? 0 : 1;
                                     if (pb.SigortaEttirenAdi > -1)
                                         ps.SigortaEttirenAdi = cols[pb.SigortaEttirenAdi].ToString();
@@ -530,7 +533,8 @@ namespace TransferLibrary
                                         ps.SigortaEttirenAdi = unvanSplit[0];
                                     }
                                     // Policyholder address, province and district are also written
-                                    // to the insured fields, so these columns fill both parties.
+                                    // to the insured fields; the insured's own columns, when filled,
+                                    // take their place further down.
                                     if (pb.SigortaEttirenAdresi > -1)
                                     {
                                         ps.SigortaEttirenAdresi = cols[pb.SigortaEttirenAdresi].ToString();
@@ -546,6 +550,12 @@ namespace TransferLibrary
                                         ps.SigortaEttirenIlceAdi = cols[pb.SigortaEttirenIlceAdi].ToString();
                                         ps.SigortaliIlceAdi = cols[pb.SigortaEttirenIlceAdi].ToString();
                                     }
+                                    if (pb.SigortaliAdres > -1 && cols[pb.SigortaliAdres].ToString() != string.Empty)
+                                        ps.SigortaliAdres = cols[pb.SigortaliAdres].ToString();
+                                    if (pb.SigortaliIlAdi > -1 && cols[pb.SigortaliIlAdi].ToString() != string.Empty)
+                                        ps.SigortaliIlAdi = cols[pb.SigortaliIlAdi].ToString();
+                                    if (pb.SigortaliIlceAdi > -1 && cols[pb.SigortaliIlceAdi].ToString() != string.Empty)
+                                        ps.SigortaliIlceAdi = cols[pb.SigortaliIlceAdi].ToString();
                                     if (pb.SigortaEttirenEPosta > -1)
                                         ps.SigortaEttirenEPosta = cols[pb.SigortaEttirenEPosta].ToString();
                                     // A birth date that does not parse is left unset, and the row
@@ -558,13 +568,16 @@ namespace TransferLibrary
                                         catch { }
                                     char[] adiSoyadiBol;
                                     // When the insured has no title and shares the policyholder's
-                                    // number, the insured is filled from the policyholder and
-                                    // split the same way as above. Failures here are ignored.
-                                    if ((string.IsNullOrEmpty(ps.SigortaliUnvan) && ps.TCVergiNo == ps.SigortaEttirenTCVergi))
+                                    // number or has none, the insured is filled from the
+                                    // policyholder and split the same way as above. Failures here
+                                    // are ignored.
+                                    if ((string.IsNullOrEmpty(ps.SigortaliUnvan) && (ps.TCVergiNo == ps.SigortaEttirenTCVergi || ps.TCVergiNo == string.Empty)))
                                     {
                                         try
                                         {
-                                            ps.SigortaliUnvan = ps.SigortaEttirenAdi;
+                                            ps.TCVergiNo = ps.SigortaEttirenTCVergi;
+                                            ps.SKimlikTipi = ps.SEKimlikTipi;
+                                            ps.SigortaliUnvan = (ps.SigortaEttirenAdi + " " + ps.SigortaEttirenSoyadi).Trim();
                                             if (ps.TCVergiNo.Length == 11)
                                             {
                                                 adiSoyadiBol = new char[1];
@@ -595,7 +608,7 @@ namespace TransferLibrary
                                         ps.SigortaEttirenSoyadi = ps.SigortaliSoyadi;
                                         ps.SigortaEttirenAdresi = ps.SigortaliAdres;
                                         ps.SigortaEttirenIlAdi = ps.SigortaliIlAdi;
-                                        ps.SigortaEttirenIlceAdi = ps.SigortaEttirenIlceAdi;
+                                        ps.SigortaEttirenIlceAdi = ps.SigortaliIlceAdi;
                                         ps.SEKimlikTipi = ps.SKimlikTipi;
                                     }
 
@@ -637,6 +650,11 @@ namespace TransferLibrary
                                         ps.AracKullanimTarzi = cols[pb.AracKullanimTarzi].ToString();
                                     if (pb.AracYolcuSayisi > -1)
                                         ps.AracYolcuSayisi = cols[pb.AracYolcuSayisi].ToString();
+                                    // Vehicle dates keep only their date part, as "dd.MM.yyyy".
+                                    if (pb.TrafikTescilTarihi > -1)
+                                        ps.TrafikTescilTarihi = cols[pb.TrafikTescilTarihi].ToString().Replace("/", ".").Trim().Split(' ')[0];
+                                    if (pb.AracTrafikCikis > -1)
+                                        ps.AracTrafikCikis = cols[pb.AracTrafikCikis].ToString().Replace("/", ".").Trim().Split(' ')[0];
                                     // The vehicle record is built only for policies with a plate.
                                     if (ps.Plaka != string.Empty)
                                     {
@@ -752,7 +770,7 @@ namespace TransferLibrary
                                         var tselist = new ServicePolice.TaksitlerSurregate();
                                         tselist.TaksitNo = 1;
                                         if (pb.TaksitTarihi > -1)
-                                            tselist.Tarih = Convert.ToDateTime(cols[pb.TaksitTarihi].ToString().Replace("/", ".").Replace(" ", string.Empty));
+                                            tselist.Tarih = Convert.ToDateTime(cols[pb.TaksitTarihi].ToString().Replace("/", ".").Trim());
                                         if (pb.TaksitTutari > -1)
                                             tselist.Tutar = Decimal.Parse(cols[pb.TaksitTutari].ToString().Replace(".", ","));
                                         // On negative-premium policies a positive installment is
@@ -788,7 +806,7 @@ namespace TransferLibrary
                                 ps = nkg.Where(x => x.PoliceNo == policeNo && x.ZeyilNo == zeyilNo && x.YenilemeNo == yenilemeNo).FirstOrDefault();
                                 if (ps != null)
                                 {
-                                    var tarih = Convert.ToDateTime(cols[pb.TaksitTarihi].ToString().Replace("/", ".").Replace(" ", string.Empty));
+                                    var tarih = Convert.ToDateTime(cols[pb.TaksitTarihi].ToString().Replace("/", ".").Trim());
                                     // An installment whose date is already in the list is skipped,
                                     // so a repeated date is not counted twice.
                                     if (ps.Taksit.Find(x => x.Tarih == tarih) == null)
@@ -810,13 +828,13 @@ namespace TransferLibrary
                         }
 
                     }
-                    catch { }
+                    catch { IsHatali++; }
                     // i moves forward even when the row failed, so one bad row never stops the
-                    // loop.
+                    // loop; the failed row is counted in IsHatali.
                     i++;
-                    // Stops once i passes the reader's row count. Because i started at the header
+                    // Stops once i reaches the reader's row count. Because i started at the header
                     // index, the last rows are limited by this check, not by Read().
-                    if (excelReader.RowCount < i)
+                    if (excelReader.RowCount <= i)
                         break;
                 }
             }

@@ -5,6 +5,11 @@ using System.Net.Sockets;
 using System.ServiceModel;
 using System.Threading;
 using PoliceService;
+using Xunit;
+
+// Mono's configuration system is not safe for a first read from several threads at once, and
+// every service client reads it, so the test classes run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace TransferLibrary.Tests
 {
