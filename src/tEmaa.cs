@@ -196,7 +196,7 @@ namespace TransferLibrary
         /// <summary>
         /// Counts the records the service returned with isAktif set and adds them to IsKaydedilen.
         /// If none are active, it logs how many were rejected instead. e.Result throws when the
-        /// call failed or was cancelled, and the empty catch hides that.
+        /// call failed or was cancelled; the catch then sets log to the error status and logs it.
         /// </summary>
         private void HavuzEkleTamamlandi(object sender, HavuzEkleSPCompletedEventArgs e)
         {
@@ -223,7 +223,12 @@ namespace TransferLibrary
                 }
             }
 
-            catch { }
+            catch
+            {
+                log = Durum.Log(5);
+                barDurum.Durum += 1;
+                LogYaz(log, "Bilinmeyen bir hata oluştu");
+            }
         }
         /// <summary>
         /// Writes one transfer-type log entry through the service without waiting for it. A failed
@@ -250,16 +255,15 @@ namespace TransferLibrary
         /// Parses the sheet row by row. Row 1 of the first table holds the headings, and they are
         /// mapped to column indexes in a PoliceBaslik. Later rows either start a policy, when they
         /// have a policy number, or add an instalment to the policy last started, when they have
-        /// only an instalment amount. Any exception ends the whole read silently, keeping whatever
-        /// was collected so far.
+        /// only an instalment amount. A failed row is skipped; any other exception ends the read
+        /// and goes on to Transfer, which logs it.
         /// </summary>
         public void excelOku(string dosyaYolu)
         {
             try
             {
-                // The file is read fully into memory so ExcelDataReader works on a seekable copy.
-                // Neither stream is disposed here, so the file handle stays open until
-                // finalisation.
+                // The file is read fully into memory so ExcelDataReader works on a seekable copy,
+                // and the file is closed right after.
                 FileStream dosyaAkisi = new FileStream(dosyaYolu, FileMode.Open, FileAccess.Read);
                 BinaryReader okuyucu = new BinaryReader(dosyaAkisi);
 
@@ -267,6 +271,7 @@ namespace TransferLibrary
                 // bytes if the file shrinks in the meantime.
                 int dosyaBoyu = (int)new FileInfo(dosyaYolu).Length;
                 MemoryStream bellek = new MemoryStream(okuyucu.ReadBytes(dosyaBoyu));
+                okuyucu.Close();
 
                 // Only the ".xls" extension selects the legacy binary reader. Every other
                 // extension goes to CreateReader, which detects the format itself.
@@ -844,18 +849,15 @@ namespace TransferLibrary
                                             }
                                             else
                                             {
-                                                // The multiplication is done in float, so results
-                                                // are only good to about 7 significant digits before
-                                                // rounding to 2 places. For example 1234.56 × 30.5 =
-                                                // 37654.08 in exact arithmetic, but the float result
-                                                // can be a cent off.
-                                                yeniPolice.NetPrimTL = Math.Round(Convert.ToDecimal((float)yeniPolice.NetPrim * (float)yeniPolice.Kur), 2);
-                                                yeniPolice.BrutPrimTL = Math.Round(Convert.ToDecimal((float)yeniPolice.BrutPrim * (float)yeniPolice.Kur), 2);
-                                                yeniPolice.KomisyonTL = Math.Round(Convert.ToDecimal((float)yeniPolice.Komisyon * (float)yeniPolice.Kur), 2);
-                                                yeniPolice.GiderVergisiTL = Math.Round(Convert.ToDecimal((float)yeniPolice.GiderVergisi * (float)yeniPolice.Kur), 2);
-                                                yeniPolice.YSVTL = Math.Round(Convert.ToDecimal((float)yeniPolice.YSV * (float)yeniPolice.Kur), 2);
-                                                yeniPolice.TrafikGelistirmeFonuTL = Math.Round(Convert.ToDecimal((float)yeniPolice.TrafikGelistirmeFonu * (float)yeniPolice.Kur), 2);
-                                                yeniPolice.GuvenceHesapPayiTL = Math.Round(Convert.ToDecimal((float)yeniPolice.GuvenceHesapPayi * (float)yeniPolice.Kur), 2);
+                                                // The multiplication is done in decimal and rounded
+                                                // to 2 places. For example 1234.56 × 30.5 = 37654.08.
+                                                yeniPolice.NetPrimTL = Math.Round(yeniPolice.NetPrim * (decimal)yeniPolice.Kur, 2);
+                                                yeniPolice.BrutPrimTL = Math.Round(yeniPolice.BrutPrim * (decimal)yeniPolice.Kur, 2);
+                                                yeniPolice.KomisyonTL = Math.Round(yeniPolice.Komisyon * (decimal)yeniPolice.Kur, 2);
+                                                yeniPolice.GiderVergisiTL = Math.Round(yeniPolice.GiderVergisi * (decimal)yeniPolice.Kur, 2);
+                                                yeniPolice.YSVTL = Math.Round(yeniPolice.YSV * (decimal)yeniPolice.Kur, 2);
+                                                yeniPolice.TrafikGelistirmeFonuTL = Math.Round(yeniPolice.TrafikGelistirmeFonu * (decimal)yeniPolice.Kur, 2);
+                                                yeniPolice.GuvenceHesapPayiTL = Math.Round(yeniPolice.GuvenceHesapPayi * (decimal)yeniPolice.Kur, 2);
                                             }
                                         }
                                         catch { }
@@ -869,13 +871,12 @@ namespace TransferLibrary
                                             // and the whole name is kept as the first name.
                                             if (yeniPolice.TCVergiNo != string.Empty && yeniPolice.TCVergiNo != null)
                                             {
-                                                // A name with no space gives LastIndexOf -1, so
-                                                // Substring throws. The catch then skips everything
-                                                // else in this block, including SigortaliUnvan and
-                                                // the policyholder fallbacks.
+                                                // A name with no space keeps the whole name and an
+                                                // empty surname.
                                                 if (yeniPolice.TCVergiNo.Length == 11)
                                                 {
                                                     string tamAd = yeniPolice.SigortaliAdi;
+                                                    if (tamAd == null || tamAd.IndexOf(' ') < 0) tamAd += " ";
                                                     yeniPolice.SigortaliSoyadi = tamAd.Substring(tamAd.LastIndexOf(' '), tamAd.Length - tamAd.LastIndexOf(' ')).Trim();
                                                     yeniPolice.SigortaliAdi = tamAd.Substring(0, tamAd.LastIndexOf(' '));
                                                     yeniPolice.SKimlikTipi = (int)SKimlikTipi.TCKIMLIK;
@@ -893,6 +894,7 @@ namespace TransferLibrary
                                             if (yeniPolice.TCVergiNo == null)
                                             {
                                                 string tamAd = yeniPolice.SigortaliAdi;
+                                                if (tamAd == null || tamAd.IndexOf(' ') < 0) tamAd += " ";
                                                 yeniPolice.SigortaliSoyadi = tamAd.Substring(tamAd.LastIndexOf(' '), tamAd.Length - tamAd.LastIndexOf(' ')).Trim();
                                                 yeniPolice.SigortaliAdi = tamAd.Substring(0, tamAd.LastIndexOf(' '));
                                             }
@@ -910,6 +912,7 @@ namespace TransferLibrary
                                                 if (yeniPolice.SigortaEttirenTCVergi.Length == 11)
                                                 {
                                                     string tamAd = yeniPolice.SigortaEttirenAdi;
+                                                    if (tamAd == null || tamAd.IndexOf(' ') < 0) tamAd += " ";
                                                     yeniPolice.SigortaEttirenSoyadi = tamAd.Substring(tamAd.LastIndexOf(' '), tamAd.Length - tamAd.LastIndexOf(' ')).Trim();
                                                     yeniPolice.SigortaEttirenAdi = tamAd.Substring(0, tamAd.LastIndexOf(' '));
                                                     yeniPolice.SEKimlikTipi = (int)SKimlikTipi.TCKIMLIK;
@@ -923,6 +926,7 @@ namespace TransferLibrary
                                             if (yeniPolice.SigortaEttirenTCVergi == null)
                                             {
                                                 string tamAd = yeniPolice.SigortaEttirenAdi;
+                                                if (tamAd == null || tamAd.IndexOf(' ') < 0) tamAd += " ";
                                                 yeniPolice.SigortaEttirenSoyadi = tamAd.Substring(tamAd.LastIndexOf(' '), tamAd.Length - tamAd.LastIndexOf(' ')).Trim();
                                                 yeniPolice.SigortaEttirenAdi = tamAd.Substring(0, tamAd.LastIndexOf(' '));
                                             }
@@ -1085,16 +1089,16 @@ namespace TransferLibrary
                     catch (Exception)
                     {
                     }
-                    // The loop ends once satirNo passes RowCount. A sheet with only the heading
+                    // The loop ends once satirNo reaches RowCount. A sheet with only the heading
                     // row therefore produces nothing.
                     satirNo++;
-                    if (excelOkuyucu.RowCount < satirNo)
+                    if (excelOkuyucu.RowCount <= satirNo)
                     {
                         break;
                     }
                 }
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
         }
 
         /// <summary>
@@ -1739,25 +1743,25 @@ namespace TransferLibrary
                                             }
                                             else
                                             {
-                                                yeniPolice.NetPrimTL = Math.Round(Convert.ToDecimal((float)yeniPolice.NetPrim * (float)yeniPolice.Kur), 2);
-                                                yeniPolice.BrutPrimTL = Math.Round(Convert.ToDecimal((float)yeniPolice.BrutPrim * (float)yeniPolice.Kur), 2);
-                                                yeniPolice.KomisyonTL = Math.Round(Convert.ToDecimal((float)yeniPolice.Komisyon * (float)yeniPolice.Kur), 2);
-                                                yeniPolice.GiderVergisiTL = Math.Round(Convert.ToDecimal((float)yeniPolice.GiderVergisi * (float)yeniPolice.Kur), 2);
-                                                yeniPolice.YSVTL = Math.Round(Convert.ToDecimal((float)yeniPolice.YSV * (float)yeniPolice.Kur), 2);
-                                                yeniPolice.TrafikGelistirmeFonuTL = Math.Round(Convert.ToDecimal((float)yeniPolice.TrafikGelistirmeFonu * (float)yeniPolice.Kur), 2);
-                                                yeniPolice.GuvenceHesapPayiTL = Math.Round(Convert.ToDecimal((float)yeniPolice.GuvenceHesapPayi * (float)yeniPolice.Kur), 2);
+                                                yeniPolice.NetPrimTL = Math.Round(yeniPolice.NetPrim * (decimal)yeniPolice.Kur, 2);
+                                                yeniPolice.BrutPrimTL = Math.Round(yeniPolice.BrutPrim * (decimal)yeniPolice.Kur, 2);
+                                                yeniPolice.KomisyonTL = Math.Round(yeniPolice.Komisyon * (decimal)yeniPolice.Kur, 2);
+                                                yeniPolice.GiderVergisiTL = Math.Round(yeniPolice.GiderVergisi * (decimal)yeniPolice.Kur, 2);
+                                                yeniPolice.YSVTL = Math.Round(yeniPolice.YSV * (decimal)yeniPolice.Kur, 2);
+                                                yeniPolice.TrafikGelistirmeFonuTL = Math.Round(yeniPolice.TrafikGelistirmeFonu * (decimal)yeniPolice.Kur, 2);
+                                                yeniPolice.GuvenceHesapPayiTL = Math.Round(yeniPolice.GuvenceHesapPayi * (decimal)yeniPolice.Kur, 2);
                                             }
                                         }
                                         catch { }
 
                                         // The name split here is not wrapped in a try. A name with
-                                        // no space throws out of the row's try, and the whole
-                                        // policy is dropped.
+                                        // no space keeps the whole name and an empty surname.
                                         if (yeniPolice.TCVergiNo != string.Empty && yeniPolice.TCVergiNo != null)
                                         {
                                             if (yeniPolice.TCVergiNo.Length == 11)
                                             {
                                                 string tamAd = yeniPolice.SigortaliAdi;
+                                                if (tamAd == null || tamAd.IndexOf(' ') < 0) tamAd += " ";
                                                 yeniPolice.SigortaliSoyadi = tamAd.Substring(tamAd.LastIndexOf(' '), tamAd.Length - tamAd.LastIndexOf(' ')).Trim();
                                                 yeniPolice.SigortaliAdi = tamAd.Substring(0, tamAd.LastIndexOf(' '));
                                                 yeniPolice.SKimlikTipi = (int)SKimlikTipi.TCKIMLIK;
@@ -1772,6 +1776,7 @@ namespace TransferLibrary
                                         if (yeniPolice.TCVergiNo == null)
                                         {
                                             string tamAd = yeniPolice.SigortaliAdi;
+                                            if (tamAd == null || tamAd.IndexOf(' ') < 0) tamAd += " ";
                                             yeniPolice.SigortaliSoyadi = tamAd.Substring(tamAd.LastIndexOf(' '), tamAd.Length - tamAd.LastIndexOf(' ')).Trim();
                                             yeniPolice.SigortaliAdi = tamAd.Substring(0, tamAd.LastIndexOf(' '));
                                         }
@@ -1783,6 +1788,7 @@ namespace TransferLibrary
                                             if (yeniPolice.SigortaEttirenTCVergi.Length == 11)
                                             {
                                                 string tamAd = yeniPolice.SigortaEttirenAdi;
+                                                if (tamAd == null || tamAd.IndexOf(' ') < 0) tamAd += " ";
                                                 yeniPolice.SigortaEttirenSoyadi = tamAd.Substring(tamAd.LastIndexOf(' '), tamAd.Length - tamAd.LastIndexOf(' ')).Trim();
                                                 yeniPolice.SigortaEttirenAdi = tamAd.Substring(0, tamAd.LastIndexOf(' '));
                                                 yeniPolice.SEKimlikTipi = (int)SKimlikTipi.TCKIMLIK;
@@ -1796,6 +1802,7 @@ namespace TransferLibrary
                                         if (yeniPolice.SigortaEttirenTCVergi == null)
                                         {
                                             string tamAd = yeniPolice.SigortaEttirenAdi;
+                                            if (tamAd == null || tamAd.IndexOf(' ') < 0) tamAd += " ";
                                             yeniPolice.SigortaEttirenSoyadi = tamAd.Substring(tamAd.LastIndexOf(' '), tamAd.Length - tamAd.LastIndexOf(' ')).Trim();
                                             yeniPolice.SigortaEttirenAdi = tamAd.Substring(0, tamAd.LastIndexOf(' '));
                                         }

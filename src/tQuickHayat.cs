@@ -130,8 +130,8 @@ namespace TransferLibrary
         {
             try
             {
-                // e.Result throws when the call failed; the empty catch then ignores the failure
-                // with no log entry.
+                // e.Result throws when the call failed; the catch then sets log to the error
+                // status and logs it.
                 List<ServicePolice.PoliceSurrogate> list = e.Result;
 
                 if (list.Count() > 0)
@@ -153,6 +153,9 @@ namespace TransferLibrary
             }
             catch
             {
+                log = Durum.Log(5);
+                barDurum.Durum++;
+                LogYaz(log, "Bilinmeyen bir hata oluştu");
             }
         }
 
@@ -177,8 +180,9 @@ namespace TransferLibrary
         }
 
         /// <summary>
-        /// Builds havuzPoliceleri from the first sheet and skips rows already in kontrol. Any
-        /// file-level error is swallowed and the list is left partly filled.
+        /// Builds havuzPoliceleri from the first sheet and skips rows already in kontrol. A
+        /// file-level error goes on to Transfer, which logs it; a row that fails is counted in
+        /// IsHatali.
         /// </summary>
         public void excelOku(string dosyaYolu)
         {
@@ -189,10 +193,10 @@ namespace TransferLibrary
                     System.IO.FileInfo dosyaBilgisi = new System.IO.FileInfo(dosyaYolu);
 
                     ExcelDataReader.IExcelDataReader excelReader;
-                    if (dosyaBilgisi.Extension.Equals(".xls"))
+                    if (dosyaBilgisi.Extension.Equals(".xls", StringComparison.OrdinalIgnoreCase))
                         excelReader = ExcelDataReader.ExcelReaderFactory.CreateBinaryReader(stream);
 
-                    else if (dosyaBilgisi.Extension.Equals(".xlsx"))
+                    else if (dosyaBilgisi.Extension.Equals(".xlsx", StringComparison.OrdinalIgnoreCase))
                         excelReader = ExcelDataReader.ExcelReaderFactory.CreateOpenXmlReader(stream);
                     else
                         throw new Exception("Excel dosyalarına izin verilmiyor.");
@@ -453,10 +457,9 @@ namespace TransferLibrary
                                         try
                                         {
                                             // TL amounts are copied as they are; other currencies
-                                            // are multiplied by Kur in single precision and
-                                            // rounded to 2 places, for example 123.45 × 30.5 =
-                                            // 3765.225, which becomes about 3765.22 or 3765.23
-                                            // depending on float error.
+                                            // are multiplied by Kur in decimal and rounded to 2
+                                            // places, for example 123.45 × 30.5 = 3765.225, which
+                                            // becomes 3765.22.
                                             if (polxx.DovizTipi == "TL")
                                             {
                                                 polxx.NetPrimTL = polxx.NetPrim;
@@ -466,10 +469,10 @@ namespace TransferLibrary
                                             }
                                             else
                                             {
-                                                polxx.NetPrimTL = Math.Round(Convert.ToDecimal((Single)polxx.NetPrim * polxx.Kur), 2);
-                                                polxx.BrutPrimTL = Math.Round(Convert.ToDecimal((Single)polxx.BrutPrim * polxx.Kur), 2);
-                                                polxx.KomisyonTL = Math.Round(Convert.ToDecimal((Single)polxx.Komisyon * polxx.Kur), 2);
-                                                polxx.GiderVergisiTL = Math.Round(Convert.ToDecimal((Single)polxx.GiderVergisi * polxx.Kur), 2);
+                                                polxx.NetPrimTL = Math.Round(polxx.NetPrim * (decimal)polxx.Kur, 2);
+                                                polxx.BrutPrimTL = Math.Round(polxx.BrutPrim * (decimal)polxx.Kur, 2);
+                                                polxx.KomisyonTL = Math.Round(polxx.Komisyon * (decimal)polxx.Kur, 2);
+                                                polxx.GiderVergisiTL = Math.Round(polxx.GiderVergisi * (decimal)polxx.Kur, 2);
                                             }
                                         }
                                         catch
@@ -486,9 +489,9 @@ namespace TransferLibrary
                                             {
                                                 string valu = polxx.SigortaliUnvan;
 
-                                                // A title with no space makes LastIndexOf return -1
-                                                // and Substring throw, which drops the whole row
-                                                // through the row-level catch.
+                                                // A title with no space, or none, keeps the whole
+                                                // title as the name and an empty surname.
+                                                if (valu == null || valu.IndexOf(' ') < 0) valu += " ";
                                                 polxx.SigortaliSoyadi = valu.Substring(valu.LastIndexOf(' '), valu.Length - valu.LastIndexOf(' ')).Trim();
                                                 polxx.SigortaliAdi = valu.Substring(0, valu.LastIndexOf(' '));
                                                 polxx.SKimlikTipi = 0;
@@ -504,7 +507,7 @@ namespace TransferLibrary
                                         if (polxx.TCVergiNo == null)
                                         {
                                             string valu = polxx.SigortaliUnvan;
-
+                                            if (valu == null || valu.IndexOf(' ') < 0) valu += " ";
                                             polxx.SigortaliSoyadi = valu.Substring(valu.LastIndexOf(' '), valu.Length - valu.LastIndexOf(' ')).Trim();
                                             polxx.SigortaliAdi = valu.Substring(0, valu.LastIndexOf(' '));
                                         }
@@ -517,7 +520,7 @@ namespace TransferLibrary
                                             if (polxx.SigortaEttirenTCVergi.Length == 11)
                                             {
                                                 string valu = polxx.SigortaEttirenAdi;
-
+                                                if (valu == null || valu.IndexOf(' ') < 0) valu += " ";
                                                 polxx.SigortaEttirenSoyadi = valu.Substring(valu.LastIndexOf(' '), valu.Length - valu.LastIndexOf(' ')).Trim();
                                                 polxx.SigortaEttirenAdi = valu.Substring(0, valu.LastIndexOf(' '));
                                                 polxx.SEKimlikTipi = 0;
@@ -531,7 +534,7 @@ namespace TransferLibrary
                                         if (polxx.SigortaEttirenTCVergi == null)
                                         {
                                             string valu = polxx.SigortaEttirenAdi;
-
+                                            if (valu == null || valu.IndexOf(' ') < 0) valu += " ";
                                             polxx.SigortaEttirenSoyadi = valu.Substring(valu.LastIndexOf(' '), valu.Length - valu.LastIndexOf(' ')).Trim();
                                             polxx.SigortaEttirenAdi = valu.Substring(0, valu.LastIndexOf(' '));
                                         }
@@ -658,11 +661,11 @@ namespace TransferLibrary
                         }
                         catch (Exception)
                         {
+                            IsHatali++;
                         }
                         satir++;
-                        // This stops at the end of the sheet; the "<" comparison lets satir run
-                        // one past the last row index before the loop breaks.
-                        if (excelReader.RowCount < satir)
+                        // This stops at the end of the sheet, once satir reaches the row count.
+                        if (excelReader.RowCount <= satir)
                         {
                             break;
                         }
@@ -671,6 +674,7 @@ namespace TransferLibrary
             }
             catch (Exception)
             {
+                throw;
             }
         }
 

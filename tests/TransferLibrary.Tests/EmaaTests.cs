@@ -73,7 +73,7 @@ namespace TransferLibrary.Tests
                     new object[] { 3, "R-3", "0", "0", "Bilinmeyen", "03/03/2024", "John Smith", _, _, "99123456789", 10, 10, "TL", _, _, _, _, _ },
                     new object[] { 4, "R-4", "0", "0", _, "04/03/2024", "Ayşe Demir", "12345678901", _, _, -400, -500, "TL", _, _, _, "04/03/2024", 250 },
                     new object[] { _, _, _, _, _, _, _, _, _, _, _, _, _, _, _, _, "04/04/2024", 250 },
-                    new object[] { 5, "R-5", "1", "0", "İptal Zeyli", "05/03/2024", "Can Öz", "22222222222", _, _, 80, 100, "TL", _, _, _, _, _ }
+                    new object[] { 5, "R-5", "1", "0", "İptal Zeyli", "05/03/2024", "Can", "22222222222", _, _, 80, 100, "TL", _, _, _, _, _ }
                 });
                 tEmaa emaa = new tEmaa { Dosya = dosya, epPolice = havuz.Adres };
                 emaa.kontrol.Add(new HavuzKontrol { PoliceNo = "K-1", ZeyilNo = "0", YenilemeNo = "0" });
@@ -97,8 +97,10 @@ namespace TransferLibrary.Tests
                         iade.SEKimlikTipi, iade.isAktif });
                 Assert.Equal(new[] { -250m, -250m }, iade.Taksit.Select(t => t.Tutar));
                 Assert.Equal(new[] { 1, 2 }, iade.Taksit.Select(t => t.TaksitNo));
-                // The endorsement table decides that a cancellation is inactive.
-                Assert.Equal(new object[] { "3", false }, new object[] { iptal.ZeyilKodu, iptal.isAktif });
+                // The endorsement table decides that a cancellation is inactive; a one-word name with an
+                // 11-digit ID is kept whole and still reaches the policyholder.
+                Assert.Equal(new object[] { "3", false, "Can", "", "Can" },
+                    new object[] { iptal.ZeyilKodu, iptal.isAktif, iptal.SigortaliAdi, iptal.SigortaliSoyadi, iptal.SigortaEttirenAdi });
                 File.Delete(dosya);
             }
         }

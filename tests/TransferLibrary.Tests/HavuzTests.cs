@@ -1,4 +1,5 @@
 using System.IO;
+using System.ServiceModel;
 using TBLibrary;
 using Xunit;
 
@@ -56,14 +57,42 @@ namespace TransferLibrary.Tests
                 Assert.Empty(hayat.Transfer());
                 Assert.Empty(magdeburger.Transfer());
 
-                // tEmaa and tQuickHayat swallow the error while reading; tMagdeburger reports it.
-                Assert.Equal(Durum.Log(10), emaa.log);
-                Assert.Equal(Durum.Log(10), hayat.log);
-                Assert.Equal(Durum.Log(5), magdeburger.log);
+                // Each reader reports the failed read in log and in a log line.
+                Assert.Equal(new[] { Durum.Log(5), Durum.Log(5), Durum.Log(5) }, new[] { emaa.log, hayat.log, magdeburger.log });
+                Assert.True(havuz.LogGeldi("Emaa: " + Durum.Log(5) + " (Bilinmeyen bir hata oluştu)"));
+                Assert.True(havuz.LogGeldi("OzelPolice: " + Durum.Log(5) + " (Excel okuma hatası)"));
                 Assert.True(havuz.LogGeldi("Magdeburger: " + Durum.Log(5) + " (Bilinmeyen bir hata oluştu)"));
                 Assert.Empty(havuz.Servis.Havuz);
                 File.Delete(csv);
             }
+        }
+
+        [Fact]
+        public void APoolThatDoesNotAnswerIsReportedInLog()
+        {
+            EndpointAddress kapali;
+            using (TestHavuzu havuz = new TestHavuzu())
+                kapali = havuz.Adres;
+            string emaaDosyasi = XlsxYazici.Yaz(new[]
+            {
+                new object[] { "Liste" },
+                new object[] { "Sıra", "Poliçe No", "Zeyil No", "Yenileme No", "Sigortalı Adı Soyadı / Unvan" },
+                new object[] { 1, "E-1", "0", "0", "Ali Kaya" }
+            });
+            string hayatDosyasi = XlsxYazici.Yaz(new[] { new object[] { "Poliçe No", "Zeyil No", "Sigortalı Unvanı" }, new object[] { "H-1", "0", "ALI KAYA" } });
+            string magdeburgerDosyasi = MagdeburgerTests.Dosya(new object[] { "M-1", "0", "0", null, null, "15/03/2024", null, 1, 1 });
+            tEmaa emaa = new tEmaa { Dosya = emaaDosyasi, epPolice = kapali };
+            tQuickHayat hayat = new tQuickHayat { Dosya = hayatDosyasi, epPolice = kapali };
+            tMagdeburger magdeburger = new tMagdeburger { Dosya = magdeburgerDosyasi, epPolice = kapali };
+
+            Assert.Single(emaa.Transfer());
+            Assert.Single(hayat.Transfer());
+            Assert.Single(magdeburger.Transfer());
+
+            Assert.True(TestHavuzu.Bekle(() => emaa.log == Durum.Log(5) && hayat.log == Durum.Log(5) && magdeburger.log == Durum.Log(5)));
+            File.Delete(emaaDosyasi);
+            File.Delete(hayatDosyasi);
+            File.Delete(magdeburgerDosyasi);
         }
     }
 }
