@@ -1,12 +1,12 @@
 namespace TransferLibrary
 {
-    internal static class gb
+    internal static class StringSwitch
     {
         /// <summary>
         /// The hash the C# compiler gives a string switch (32-bit FNV-1a over the UTF-16 chars);
         /// tQuick switches on it before comparing the exact text.
         /// </summary>
-        internal static uint elj(string s)
+        internal static uint ComputeStringHash(string s)
         {
             uint hash = 0;
             if (s != null)

@@ -17,53 +17,52 @@ namespace TransferLibrary
         public int IsOkunan;
         public int IsTransfer;
         public int IsKayitli;
-        List<ServicePolice.PoliceSurrogate> pmu = new List<ServicePolice.PoliceSurrogate>();
-        string pnc = string.Empty;
+        List<ServicePolice.PoliceSurrogate> aktarimListesi = new List<ServicePolice.PoliceSurrogate>();
+        string geciciDosya = string.Empty;
 
         /// <summary>
-        /// The key of the policy row read last; poi matches a pool entry or a read policy to it.
+        /// The key of the policy row read last; Eslesir matches a pool entry or a read policy to it.
         /// </summary>
-        private sealed class pq
+        private sealed class PoliceAnahtari
         {
-            public string pod;
-            public string poe;
-            public string pof;
-            public Predicate<ServicePolice.HavuzKontrol> pog;
-            public Func<ServicePolice.PoliceSurrogate, bool> poh;
+            public string PoliceNo;
+            public string ZeyilNo;
+            public string YenilemeNo;
 
-            internal bool poi(ServicePolice.HavuzKontrol k)
+            internal bool Eslesir(ServicePolice.HavuzKontrol k)
             {
-                return k.PoliceNo == pod && k.ZeyilNo == poe && k.YenilemeNo == pof;
+                return k.PoliceNo == PoliceNo && k.ZeyilNo == ZeyilNo && k.YenilemeNo == YenilemeNo;
             }
 
-            internal bool poi(ServicePolice.PoliceSurrogate p)
+            internal bool Eslesir(ServicePolice.PoliceSurrogate p)
             {
-                return p.PoliceNo == pod && p.ZeyilNo == poe && p.YenilemeNo == pof;
+                return p.PoliceNo == PoliceNo && p.ZeyilNo == ZeyilNo && p.YenilemeNo == YenilemeNo;
             }
         }
 
         /// <summary>
-        /// The policy being built from one row; pok finds its branch by its endorsement code.
+        /// The policy being built from one row; BransEslesir finds its branch by its endorsement
+        /// code.
         /// </summary>
-        private sealed class pr
+        private sealed class OkunanPolice
         {
-            public ServicePolice.PoliceSurrogate poj;
+            public ServicePolice.PoliceSurrogate Police;
 
-            internal bool pok(Branslar.Brans b)
+            internal bool BransEslesir(Branslar.Brans b)
             {
-                return b.ZeyilKodKullanir.Contains(poj.ZeyilKodu);
+                return b.ZeyilKodKullanir.Contains(Police.ZeyilKodu);
             }
         }
 
         /// <summary>
-        /// Returns true only when c is non-null, e is non-null, and c has a non-null child under
-        /// key e.
+        /// Returns true only when satir is non-null, hucreAdi is non-null, and satir has a non-null
+        /// child under key hucreAdi.
         /// </summary>
-        private bool pne(JToken c, string e)
+        private bool HucreVar(JToken satir, string hucreAdi)
         {
-            // The null checks run first because indexing c with a null key or a null token must be
-            // avoided.
-            if (c != null && e != null && c[e] != null)
+            // The null checks run first because indexing satir with a null key or a null token
+            // must be avoided.
+            if (satir != null && hucreAdi != null && satir[hucreAdi] != null)
             {
                 return true;
             }
