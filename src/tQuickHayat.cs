@@ -144,10 +144,7 @@ namespace TransferLibrary
                     }
                     else if (list.Where(p => p.Result == "Police Daha once kaydedilmiş.").Count() > 0)
                     {
-                        var say = IsOkunan.ToString();
-                        var siz = " Adet poliçe içerisinden ";
-                        var xsay = list.Where(p => p.Result == "Police Daha once kaydedilmiş.").Count();
-                        LogYaz(say + siz+xsay.ToString() + " adet poliçe daha önce transfer edildi.", "Excel okuma hatası");
+                        LogYaz(IsOkunan.ToString() + " Adet poliçe içerisinden " + list.Where(p => p.Result == "Police Daha once kaydedilmiş.").Count().ToString() + " adet poliçe daha önce transfer edildi.", "Excel okuma hatası");
                     }
                 }
             }
@@ -232,12 +229,12 @@ namespace TransferLibrary
                                 {
                                     if (hucreler[i] != null)
                                     {
-                                        string ltrim = hucreler[i].ToString().Trim();
+                                        string baslikMetni = hucreler[i].ToString().Trim();
                                         // Header text must match these labels exactly after
                                         // trimming; an unmatched column keeps its index at
                                         // whatever PoliceBaslik sets, and later reads are guarded
                                         // by "> -1".
-                                        switch (ltrim)
+                                        switch (baslikMetni)
                                         {
                                             case "Acente Kodu":
                                                 baslik.AcenteNo = i;
@@ -318,7 +315,7 @@ namespace TransferLibrary
                                 };
 
                                 bool kayitli = false;
-                                TransferLibrary.ServicePolice.PoliceSurrogate polxx = new ServicePolice.PoliceSurrogate();
+                                ServicePolice.PoliceSurrogate yeniPolice = new ServicePolice.PoliceSurrogate();
 
                                 // A data row whose first cell is empty is skipped entirely and is
                                 // counted neither as transferred nor as already registered.
@@ -336,58 +333,58 @@ namespace TransferLibrary
                                     kayitli = kontrol.Exists(k => k.PoliceNo == anahtar.PoliceNo && k.ZeyilNo == anahtar.ZeyilNo);
                                     if (kayitli == false)
                                     {
-                                        polxx.SirketAdi = "Hayat";
-                                        polxx.SirketKodu = "193";
-                                        polxx.Plaka = string.Empty;
+                                        yeniPolice.SirketAdi = "Hayat";
+                                        yeniPolice.SirketKodu = "193";
+                                        yeniPolice.Plaka = string.Empty;
 
-                                        polxx.PoliceNo = anahtar.PoliceNo;
-                                        polxx.ZeyilNo = anahtar.ZeyilNo;
-                                        polxx.YenilemeNo = "0";
+                                        yeniPolice.PoliceNo = anahtar.PoliceNo;
+                                        yeniPolice.ZeyilNo = anahtar.ZeyilNo;
+                                        yeniPolice.YenilemeNo = "0";
 
 
                                         if (baslik.AcenteNo > -1)
                                         {
-                                            polxx.AcenteNo = hucreler[baslik.AcenteNo].ToString();
+                                            yeniPolice.AcenteNo = hucreler[baslik.AcenteNo].ToString();
                                         }
                                         if (baslik.TanzimTarihi > -1)
                                         {
                                             // Slashes become dots before parsing, so "01/02/2020"
                                             // is read as "01.02.2020" in the current culture; the
                                             // day and month order depends on the machine culture.
-                                            polxx.TanzimTarihi = DateTime.Parse(hucreler[baslik.TanzimTarihi].ToString().Replace('/', '.'));
+                                            yeniPolice.TanzimTarihi = DateTime.Parse(hucreler[baslik.TanzimTarihi].ToString().Replace('/', '.'));
                                         }
                                         if (baslik.BaslangicTarihi > -1)
                                         {
-                                            polxx.BaslangicTarihi = DateTime.Parse(hucreler[baslik.BaslangicTarihi].ToString().Replace('/', '.'));
+                                            yeniPolice.BaslangicTarihi = DateTime.Parse(hucreler[baslik.BaslangicTarihi].ToString().Replace('/', '.'));
                                         }
                                         if (baslik.BitisTarihi > -1)
                                         {
-                                            polxx.BitisTarihi = DateTime.Parse(hucreler[baslik.BitisTarihi].ToString().Replace('/', '.'));
+                                            yeniPolice.BitisTarihi = DateTime.Parse(hucreler[baslik.BitisTarihi].ToString().Replace('/', '.'));
                                         }
                                         if (baslik.SigortaliUnvan > -1)
                                         {
-                                            polxx.SigortaliUnvan = hucreler[baslik.SigortaliUnvan].ToString();
+                                            yeniPolice.SigortaliUnvan = hucreler[baslik.SigortaliUnvan].ToString();
                                         }
                                         if (baslik.TCKimlikNo > -1 && hucreler[baslik.TCKimlikNo].ToString() != string.Empty)
                                         {
-                                            polxx.TCVergiNo = hucreler[baslik.TCKimlikNo].ToString();
+                                            yeniPolice.TCVergiNo = hucreler[baslik.TCKimlikNo].ToString();
                                         }
 
                                         if (baslik.SigortaEttirenUnvan > -1)
                                         {
-                                            polxx.SigortaEttirenAdi = hucreler[baslik.SigortaEttirenUnvan].ToString();
+                                            yeniPolice.SigortaEttirenAdi = hucreler[baslik.SigortaEttirenUnvan].ToString();
                                         }
                                         if (baslik.SigortaEttirenTCKimlikNo > -1 && hucreler[baslik.SigortaEttirenTCKimlikNo].ToString() != string.Empty)
                                         {
-                                            polxx.SigortaEttirenTCVergi = hucreler[baslik.SigortaEttirenTCKimlikNo].ToString();
+                                            yeniPolice.SigortaEttirenTCVergi = hucreler[baslik.SigortaEttirenTCKimlikNo].ToString();
                                         }
                                         if (baslik.UrunKodu > -1)
                                         {
-                                            polxx.UrunKodu = hucreler[baslik.UrunKodu].ToString();
+                                            yeniPolice.UrunKodu = hucreler[baslik.UrunKodu].ToString();
                                         }
                                         if (baslik.UrunAdi > -1)
                                         {
-                                            polxx.UrunAdi = hucreler[baslik.UrunAdi].ToString();
+                                            yeniPolice.UrunAdi = hucreler[baslik.UrunAdi].ToString();
                                         }
 
                                         if (baslik.NetPrim > -1)
@@ -396,30 +393,30 @@ namespace TransferLibrary
                                             // empty check, so an empty or badly formatted cell
                                             // throws and the whole row is dropped by the row-level
                                             // catch.
-                                            polxx.NetPrim = decimal.Parse(hucreler[baslik.NetPrim].ToString());
+                                            yeniPolice.NetPrim = decimal.Parse(hucreler[baslik.NetPrim].ToString());
                                         }
 
                                         if (baslik.BrutPrim > -1)
                                         {
-                                            polxx.BrutPrim = decimal.Parse(hucreler[baslik.BrutPrim].ToString());
+                                            yeniPolice.BrutPrim = decimal.Parse(hucreler[baslik.BrutPrim].ToString());
                                         }
 
                                         if ((baslik.Komisyon > -1 && hucreler[baslik.Komisyon].ToString() != string.Empty))
                                         {
-                                            polxx.Komisyon = Convert.ToDecimal(hucreler[baslik.Komisyon].ToString());
+                                            yeniPolice.Komisyon = Convert.ToDecimal(hucreler[baslik.Komisyon].ToString());
                                         }
                                         if (baslik.SigortaliDogumTarihi > -1)
                                         {
-                                            polxx.SigortaliDogumTarihi = hucreler[baslik.SigortaliDogumTarihi].ToString();
+                                            yeniPolice.SigortaliDogumTarihi = hucreler[baslik.SigortaliDogumTarihi].ToString();
                                         }
 
                                         if (baslik.DovizTipi > -1)
                                         {
-                                            polxx.DovizTipi = hucreler[baslik.DovizTipi].ToString();
+                                            yeniPolice.DovizTipi = hucreler[baslik.DovizTipi].ToString();
                                         }
-                                        if (String.IsNullOrEmpty(polxx.DovizTipi))
+                                        if (String.IsNullOrEmpty(yeniPolice.DovizTipi))
                                         {
-                                            polxx.DovizTipi = "TL";
+                                            yeniPolice.DovizTipi = "TL";
                                         }
 
                                         try
@@ -427,7 +424,7 @@ namespace TransferLibrary
                                             // Kur is parsed with en-US, so the dot is the decimal
                                             // separator; a missing column or bad value leaves Kur
                                             // at 0, which the next step turns into 1.
-                                            polxx.Kur = float.Parse(hucreler[baslik.Kur].ToString(), kultur);
+                                            yeniPolice.Kur = float.Parse(hucreler[baslik.Kur].ToString(), kultur);
                                         }
                                         catch
                                         {
@@ -436,22 +433,22 @@ namespace TransferLibrary
                                         // A zero rate becomes 1, so foreign amounts without a rate
                                         // are copied through unchanged; 100 USD with Kur 0 gives
                                         // NetPrimTL 100.
-                                        if (polxx.Kur == 0)
+                                        if (yeniPolice.Kur == 0)
                                         {
-                                            polxx.Kur = 1;
+                                            yeniPolice.Kur = 1;
                                         }
                                         // Ay and Yil come from TanzimTarihi, so without an issue
                                         // date column they come from the default DateTime, year 1
                                         // month 1.
-                                        polxx.Ay = polxx.TanzimTarihi.Month;
-                                        polxx.Yil = polxx.TanzimTarihi.Year;
-                                        polxx.SirketID = 0;
+                                        yeniPolice.Ay = yeniPolice.TanzimTarihi.Month;
+                                        yeniPolice.Yil = yeniPolice.TanzimTarihi.Year;
+                                        yeniPolice.SirketID = 0;
 
                                         // The row's agency code wins; acentekodu is used only when
                                         // the sheet gives none.
-                                        if (String.IsNullOrEmpty(polxx.AcenteNo))
+                                        if (String.IsNullOrEmpty(yeniPolice.AcenteNo))
                                         {
-                                            polxx.AcenteNo = acentekodu;
+                                            yeniPolice.AcenteNo = acentekodu;
                                         }
 
                                         try
@@ -460,19 +457,19 @@ namespace TransferLibrary
                                             // are multiplied by Kur in decimal and rounded to 2
                                             // places, for example 123.45 × 30.5 = 3765.225, which
                                             // becomes 3765.22.
-                                            if (polxx.DovizTipi == "TL")
+                                            if (yeniPolice.DovizTipi == "TL")
                                             {
-                                                polxx.NetPrimTL = polxx.NetPrim;
-                                                polxx.BrutPrimTL = polxx.BrutPrim;
-                                                polxx.KomisyonTL = polxx.Komisyon;
-                                                polxx.GiderVergisiTL = polxx.GiderVergisi;
+                                                yeniPolice.NetPrimTL = yeniPolice.NetPrim;
+                                                yeniPolice.BrutPrimTL = yeniPolice.BrutPrim;
+                                                yeniPolice.KomisyonTL = yeniPolice.Komisyon;
+                                                yeniPolice.GiderVergisiTL = yeniPolice.GiderVergisi;
                                             }
                                             else
                                             {
-                                                polxx.NetPrimTL = Math.Round(polxx.NetPrim * (decimal)polxx.Kur, 2);
-                                                polxx.BrutPrimTL = Math.Round(polxx.BrutPrim * (decimal)polxx.Kur, 2);
-                                                polxx.KomisyonTL = Math.Round(polxx.Komisyon * (decimal)polxx.Kur, 2);
-                                                polxx.GiderVergisiTL = Math.Round(polxx.GiderVergisi * (decimal)polxx.Kur, 2);
+                                                yeniPolice.NetPrimTL = Math.Round(yeniPolice.NetPrim * (decimal)yeniPolice.Kur, 2);
+                                                yeniPolice.BrutPrimTL = Math.Round(yeniPolice.BrutPrim * (decimal)yeniPolice.Kur, 2);
+                                                yeniPolice.KomisyonTL = Math.Round(yeniPolice.Komisyon * (decimal)yeniPolice.Kur, 2);
+                                                yeniPolice.GiderVergisiTL = Math.Round(yeniPolice.GiderVergisi * (decimal)yeniPolice.Kur, 2);
                                             }
                                         }
                                         catch
@@ -483,70 +480,70 @@ namespace TransferLibrary
                                         // the last space: "AHMET CAN YILMAZ" gives Adi "AHMET CAN"
                                         // and Soyadi "YILMAZ", kimlik type 0. Any other length
                                         // keeps the full title as the name, kimlik type 1.
-                                        if (polxx.TCVergiNo != string.Empty && polxx.TCVergiNo != null)
+                                        if (yeniPolice.TCVergiNo != string.Empty && yeniPolice.TCVergiNo != null)
                                         {
-                                            if (polxx.TCVergiNo.Length == 11)
+                                            if (yeniPolice.TCVergiNo.Length == 11)
                                             {
-                                                string valu = polxx.SigortaliUnvan;
+                                                string tamAd = yeniPolice.SigortaliUnvan;
 
                                                 // A title with no space, or none, keeps the whole
                                                 // title as the name and an empty surname.
-                                                if (valu == null || valu.IndexOf(' ') < 0) valu += " ";
-                                                polxx.SigortaliSoyadi = valu.Substring(valu.LastIndexOf(' '), valu.Length - valu.LastIndexOf(' ')).Trim();
-                                                polxx.SigortaliAdi = valu.Substring(0, valu.LastIndexOf(' '));
-                                                polxx.SKimlikTipi = 0;
+                                                if (tamAd == null || tamAd.IndexOf(' ') < 0) tamAd += " ";
+                                                yeniPolice.SigortaliSoyadi = tamAd.Substring(tamAd.LastIndexOf(' '), tamAd.Length - tamAd.LastIndexOf(' ')).Trim();
+                                                yeniPolice.SigortaliAdi = tamAd.Substring(0, tamAd.LastIndexOf(' '));
+                                                yeniPolice.SKimlikTipi = (int)SKimlikTipi.TCKIMLIK;
                                             }
                                             else
                                             {
-                                                polxx.SigortaliSoyadi = string.Empty;
-                                                polxx.SKimlikTipi = 1;
+                                                yeniPolice.SigortaliSoyadi = string.Empty;
+                                                yeniPolice.SKimlikTipi = (int)SKimlikTipi.VERGI;
                                             }
                                         }
                                         // With no insured number at all, the title is still split
                                         // into first and last name but SKimlikTipi is left unset.
-                                        if (polxx.TCVergiNo == null)
+                                        if (yeniPolice.TCVergiNo == null)
                                         {
-                                            string valu = polxx.SigortaliUnvan;
-                                            if (valu == null || valu.IndexOf(' ') < 0) valu += " ";
-                                            polxx.SigortaliSoyadi = valu.Substring(valu.LastIndexOf(' '), valu.Length - valu.LastIndexOf(' ')).Trim();
-                                            polxx.SigortaliAdi = valu.Substring(0, valu.LastIndexOf(' '));
+                                            string tamAd = yeniPolice.SigortaliUnvan;
+                                            if (tamAd == null || tamAd.IndexOf(' ') < 0) tamAd += " ";
+                                            yeniPolice.SigortaliSoyadi = tamAd.Substring(tamAd.LastIndexOf(' '), tamAd.Length - tamAd.LastIndexOf(' ')).Trim();
+                                            yeniPolice.SigortaliAdi = tamAd.Substring(0, tamAd.LastIndexOf(' '));
                                         }
 
                                         // The policyholder name is split with the same rule as the
                                         // insured name, but uses the policyholder tax number and
                                         // sets SEKimlikTipi.
-                                        if (polxx.SigortaEttirenTCVergi != string.Empty && polxx.SigortaEttirenTCVergi != null)
+                                        if (yeniPolice.SigortaEttirenTCVergi != string.Empty && yeniPolice.SigortaEttirenTCVergi != null)
                                         {
-                                            if (polxx.SigortaEttirenTCVergi.Length == 11)
+                                            if (yeniPolice.SigortaEttirenTCVergi.Length == 11)
                                             {
-                                                string valu = polxx.SigortaEttirenAdi;
-                                                if (valu == null || valu.IndexOf(' ') < 0) valu += " ";
-                                                polxx.SigortaEttirenSoyadi = valu.Substring(valu.LastIndexOf(' '), valu.Length - valu.LastIndexOf(' ')).Trim();
-                                                polxx.SigortaEttirenAdi = valu.Substring(0, valu.LastIndexOf(' '));
-                                                polxx.SEKimlikTipi = 0;
+                                                string tamAd = yeniPolice.SigortaEttirenAdi;
+                                                if (tamAd == null || tamAd.IndexOf(' ') < 0) tamAd += " ";
+                                                yeniPolice.SigortaEttirenSoyadi = tamAd.Substring(tamAd.LastIndexOf(' '), tamAd.Length - tamAd.LastIndexOf(' ')).Trim();
+                                                yeniPolice.SigortaEttirenAdi = tamAd.Substring(0, tamAd.LastIndexOf(' '));
+                                                yeniPolice.SEKimlikTipi = (int)SKimlikTipi.TCKIMLIK;
                                             }
                                             else
                                             {
-                                                polxx.SigortaEttirenSoyadi = string.Empty;
-                                                polxx.SEKimlikTipi = 1;
+                                                yeniPolice.SigortaEttirenSoyadi = string.Empty;
+                                                yeniPolice.SEKimlikTipi = (int)SKimlikTipi.VERGI;
                                             }
                                         }
-                                        if (polxx.SigortaEttirenTCVergi == null)
+                                        if (yeniPolice.SigortaEttirenTCVergi == null)
                                         {
-                                            string valu = polxx.SigortaEttirenAdi;
-                                            if (valu == null || valu.IndexOf(' ') < 0) valu += " ";
-                                            polxx.SigortaEttirenSoyadi = valu.Substring(valu.LastIndexOf(' '), valu.Length - valu.LastIndexOf(' ')).Trim();
-                                            polxx.SigortaEttirenAdi = valu.Substring(0, valu.LastIndexOf(' '));
+                                            string tamAd = yeniPolice.SigortaEttirenAdi;
+                                            if (tamAd == null || tamAd.IndexOf(' ') < 0) tamAd += " ";
+                                            yeniPolice.SigortaEttirenSoyadi = tamAd.Substring(tamAd.LastIndexOf(' '), tamAd.Length - tamAd.LastIndexOf(' ')).Trim();
+                                            yeniPolice.SigortaEttirenAdi = tamAd.Substring(0, tamAd.LastIndexOf(' '));
                                         }
 
                                         // A birth date is parsed only when the insured and the
                                         // policyholder share the same number, including when both
                                         // are null; a parse failure leaves DogumTarihi unset.
-                                        if (polxx.TCVergiNo == polxx.SigortaEttirenTCVergi)
+                                        if (yeniPolice.TCVergiNo == yeniPolice.SigortaEttirenTCVergi)
                                         {
                                             try
                                             {
-                                                polxx.DogumTarihi = DateTime.Parse(polxx.SigortaliDogumTarihi);
+                                                yeniPolice.DogumTarihi = DateTime.Parse(yeniPolice.SigortaliDogumTarihi);
                                             }
                                             catch
                                             {
@@ -559,15 +556,15 @@ namespace TransferLibrary
                                             // The branch is found by matching the product code
                                             // against Branslar; an unknown code gets BransNo 19
                                             // with no Brans name.
-                                            Branslar.Brans brans = Branslar.branslar.Find(B => B.BransKodu == polxx.UrunKodu);
+                                            Branslar.Brans brans = Branslar.branslar.Find(B => B.BransKodu == yeniPolice.UrunKodu);
                                             if (brans != null)
                                             {
-                                                polxx.Brans = brans.BransAdi;
-                                                polxx.BransNo = brans.BransNo;
+                                                yeniPolice.Brans = brans.BransAdi;
+                                                yeniPolice.BransNo = brans.BransNo;
                                             }
                                             else
                                             {
-                                                polxx.BransNo = 19;
+                                                yeniPolice.BransNo = 19;
                                             }
                                         }
                                         catch
@@ -580,11 +577,11 @@ namespace TransferLibrary
                                         // as missing here.
                                         if (baslik.isAktif > 0)
                                         {
-                                            polxx.isAktif = hucreler[baslik.isAktif].ToString() == "YENİ ÜRETİM" ? true : false;
+                                            yeniPolice.isAktif = hucreler[baslik.isAktif].ToString() == "YENİ ÜRETİM";
                                         }
                                         else
                                         {
-                                            polxx.isAktif = polxx.BrutPrim > 0;
+                                            yeniPolice.isAktif = yeniPolice.BrutPrim > 0;
                                         }
 
                                         try
@@ -592,19 +589,19 @@ namespace TransferLibrary
                                             // ZeyilAdi is never filled from the sheet in this
                                             // method, so in practice only the ZeyilKodu default of
                                             // "0" applies.
-                                            if (String.IsNullOrEmpty(polxx.ZeyilKodu))
+                                            if (String.IsNullOrEmpty(yeniPolice.ZeyilKodu))
                                             {
-                                                polxx.ZeyilKodu = "0";
+                                                yeniPolice.ZeyilKodu = "0";
                                             }
-                                            if (!String.IsNullOrEmpty(polxx.ZeyilAdi))
+                                            if (!String.IsNullOrEmpty(yeniPolice.ZeyilAdi))
                                             {
-                                                object[] zeyil = TransferLibrary.ZeyilTipi.Zeyil(polxx.ZeyilAdi.Trim(), polxx.SirketKodu);
+                                                object[] zeyil = ZeyilTipi.Zeyil(yeniPolice.ZeyilAdi.Trim(), yeniPolice.SirketKodu);
                                                 if (zeyil[0] != null)
                                                 {
-                                                    polxx.ZeyilKodu = zeyil[0] == null ? "0" : zeyil[0].ToString();
+                                                    yeniPolice.ZeyilKodu = zeyil[0] == null ? "0" : zeyil[0].ToString();
                                                     if (baslik.isAktif == 0 && zeyil[1] != null)
                                                     {
-                                                        polxx.isAktif = bool.Parse(zeyil[1].ToString());
+                                                        yeniPolice.isAktif = bool.Parse(zeyil[1].ToString());
                                                     }
                                                 }
                                             }
@@ -617,12 +614,12 @@ namespace TransferLibrary
                                         // kimlik type 2.
                                         if (baslik.YabanciKimlikNo > 0)
                                         {
-                                            if (polxx.TCVergiNo == null && polxx.SigortaEttirenTCVergi == null)
+                                            if (yeniPolice.TCVergiNo == null && yeniPolice.SigortaEttirenTCVergi == null)
                                             {
-                                                polxx.TCVergiNo = hucreler[baslik.YabanciKimlikNo].ToString();
-                                                polxx.SigortaEttirenTCVergi = polxx.TCVergiNo;
-                                                polxx.SKimlikTipi = 2;
-                                                polxx.SEKimlikTipi = 2;
+                                                yeniPolice.TCVergiNo = hucreler[baslik.YabanciKimlikNo].ToString();
+                                                yeniPolice.SigortaEttirenTCVergi = yeniPolice.TCVergiNo;
+                                                yeniPolice.SKimlikTipi = (int)SKimlikTipi.YABANCIKIMLIK;
+                                                yeniPolice.SEKimlikTipi = (int)SKimlikTipi.YABANCIKIMLIK;
                                             }
                                         }
 
@@ -630,20 +627,20 @@ namespace TransferLibrary
                                         // premium, dated at the issue date, unpaid and marked as
                                         // collected by the insurer. A zero premium leaves the list
                                         // empty.
-                                        polxx.Taksit = new List<ServicePolice.TaksitlerSurregate>();
-                                        if (polxx.BrutPrim != 0)
+                                        yeniPolice.Taksit = new List<ServicePolice.TaksitlerSurregate>();
+                                        if (yeniPolice.BrutPrim != 0)
                                         {
                                             ServicePolice.TaksitlerSurregate taksit = new ServicePolice.TaksitlerSurregate();
                                             taksit.TaksitNo = 1;
-                                            taksit.Tarih = polxx.TanzimTarihi;
-                                            taksit.Tutar = polxx.BrutPrim;
+                                            taksit.Tarih = yeniPolice.TanzimTarihi;
+                                            taksit.Tutar = yeniPolice.BrutPrim;
                                             taksit.OdenenTutar = 0;
-                                            taksit.SanalPos = polxx.SanalPos;
+                                            taksit.SanalPos = yeniPolice.SanalPos;
                                             taksit.isSirket = true;
 
-                                            polxx.Taksit.Add(taksit);
+                                            yeniPolice.Taksit.Add(taksit);
                                         }
-                                        havuzPoliceleri.Add(polxx);
+                                        havuzPoliceleri.Add(yeniPolice);
 
 
                                         IsTransfer++;
@@ -684,8 +681,7 @@ namespace TransferLibrary
         /// </summary>
         public string TarihFormatDuzenle(string str, char op = '-')
         {
-            string[] s = new string[3];
-            s = str.Substring(0, 10).Split(op, 'T', ' ');
+            string[] s = str.Substring(0, 10).Split(op, 'T', ' ');
             if (s[2].Length == 1) s[2] = "0" + s[2];
             if (s[1].Length == 1) s[1] = "0" + s[1];
             return s[2] + '.' + s[1] + '.' + s[0];
