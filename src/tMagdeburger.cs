@@ -28,7 +28,7 @@ namespace TransferLibrary
         public string perKullanici = string.Empty;
         public string perSifre = string.Empty;
         public string acenKodu = string.Empty;
-        List<ServicePolice.PoliceSurrogate> nkg = new List<ServicePolice.PoliceSurrogate>();
+        List<ServicePolice.PoliceSurrogate> aktarimListesi = new List<ServicePolice.PoliceSurrogate>();
 
         /// <summary>
         /// Reads Dosya (.xls or .xlsx) through excelOku2 and sends the new policies to the pool.
@@ -45,7 +45,7 @@ namespace TransferLibrary
                     excelOku2(ExcelReaderFactory.CreateReader(stream));
                 log = Durum.Log(10);
                 barDurum.Durum++;
-                if (nkg.Count > 0)
+                if (aktarimListesi.Count > 0)
                     HavuzaGonder();
                 else if (IsOkunan > 0)
                     LogYaz(IsOkunan + " adet poliçe bilgisi okunmuştur. Aktarılacak veri bulunamadı.", string.Empty);
@@ -56,7 +56,7 @@ namespace TransferLibrary
                 barDurum.Durum++;
                 LogYaz(log, "Bilinmeyen bir hata oluştu");
             }
-            return nkg;
+            return aktarimListesi;
         }
 
         void HavuzaGonder()
@@ -64,7 +64,7 @@ namespace TransferLibrary
             LogYaz(IsOkunan + " adet poliçe okunmuştur. " + IsTransfer + " adet transfere uygun bulunmuştur. Transfer başlatılıyor...", string.Empty);
             var servis = new ServicePolice.PoliceServiceClient("BasicHttpBinding_IPoliceService", epPolice);
             servis.HavuzEkleSPCompleted += HavuzEkleTamamlandi;
-            servis.HavuzEkleSPAsync(perKullanici, perSifre, nkg);
+            servis.HavuzEkleSPAsync(perKullanici, perSifre, aktarimListesi);
         }
 
         /// <summary>
@@ -105,11 +105,11 @@ namespace TransferLibrary
         }
 
         /// <summary>
-        /// Reads one insurer export sheet into nkg. Row index 2 of the first table is the header
-        /// row and maps column positions into pb. Each later row either starts a policy (policy
-        /// number filled) or adds an installment to the policy read before it (policy number
-        /// empty). Rows already in kontrol are counted in IsKayitli, not added. Any exception, even
-        /// in header mapping, ends the import silently.
+        /// Reads one insurer export sheet into aktarimListesi. Row index 2 of the first table is the
+        /// header row and maps column positions into pb. Each later row either starts a policy
+        /// (policy number filled) or adds an installment to the policy read before it (policy
+        /// number empty). Rows already in kontrol are counted in IsKayitli, not added. Any
+        /// exception, even in header mapping, ends the import silently.
         /// </summary>
         public void excelOku2(IExcelDataReader excelReader)
         {
@@ -125,7 +125,7 @@ namespace TransferLibrary
                 while (excelReader.Read())
                 {
                     // A fresh record is built for every row. Follow-up installment rows replace it
-                    // with the matching record taken from nkg.
+                    // with the matching record taken from aktarimListesi.
                     ps = new ServicePolice.PoliceSurrogate() { SanalPos = false };
                     try
                     {
@@ -349,9 +349,9 @@ namespace TransferLibrary
                                 // A row counts as already recorded only when policy, endorsement
                                 // and renewal numbers all match. The same policy with a new
                                 // endorsement number is imported.
-                                var kontrolManuel = kontrol.Exists(x => x.PoliceNo == policeNo && x.ZeyilNo == zeyilNo && x.YenilemeNo == yenilemeNo);
+                                var kayitli = kontrol.Exists(x => x.PoliceNo == policeNo && x.ZeyilNo == zeyilNo && x.YenilemeNo == yenilemeNo);
 
-                                if (!kontrolManuel)
+                                if (!kayitli)
                                 {
                                     ps.SirketAdi = "Magdeburger";
                                     ps.SirketKodu = "69";
@@ -481,7 +481,7 @@ namespace TransferLibrary
                                     // An 11-character number is treated as a personal ID (type 0).
                                     // Any other length is treated as a company tax number (type
                                     // 1).
-                                    ps.SKimlikTipi = ps.TCVergiNo.Length == 11 ? 0 : 1;
+                                    ps.SKimlikTipi = ps.TCVergiNo.Length == 11 ? (int)SKimlikTipi.TCKIMLIK : (int)SKimlikTipi.VERGI;
                                     ps.SigortaliUnvan = cols[pb.SigortaliUnvan].ToString();
                                     if (ps.TCVergiNo.Length == 11)
                                     {
@@ -518,7 +518,7 @@ namespace TransferLibrary
                                     // number column is used.
                                     if (string.IsNullOrEmpty(ps.SigortaEttirenTCVergi))
                                         ps.SigortaEttirenTCVergi = cols[pb.SigortaEttirenVergiNo].ToString();
-                                    ps.SEKimlikTipi = ps.SigortaEttirenTCVergi.Length == 11 ? 0 : 1;
+                                    ps.SEKimlikTipi = ps.SigortaEttirenTCVergi.Length == 11 ? (int)SKimlikTipi.TCKIMLIK : (int)SKimlikTipi.VERGI;
                                     if (pb.SigortaEttirenAdi > -1)
                                         ps.SigortaEttirenAdi = cols[pb.SigortaEttirenAdi].ToString();
                                     else
@@ -566,7 +566,6 @@ namespace TransferLibrary
                                             ps.DogumTarihi = DateTime.Parse(cols[pb.DogumTarihi].ToString());
                                         }
                                         catch { }
-                                    char[] adiSoyadiBol;
                                     // When the insured has no title and shares the policyholder's
                                     // number or has none, the insured is filled from the
                                     // policyholder and split the same way as above. Failures here
@@ -580,9 +579,7 @@ namespace TransferLibrary
                                             ps.SigortaliUnvan = (ps.SigortaEttirenAdi + " " + ps.SigortaEttirenSoyadi).Trim();
                                             if (ps.TCVergiNo.Length == 11)
                                             {
-                                                adiSoyadiBol = new char[1];
-                                                adiSoyadiBol[0] = ' ';
-                                                var unvanSplit = ps.SigortaliUnvan.Split(adiSoyadiBol);
+                                                var unvanSplit = ps.SigortaliUnvan.Split(' ');
                                                 if (unvanSplit.Count() == 2)
                                                 {
                                                     ps.SigortaliAdi = unvanSplit[0].ToString();
@@ -767,33 +764,33 @@ namespace TransferLibrary
                                         // The installment list always starts here with installment
                                         // 1 from the policy row. Later rows only append to it.
                                         ps.Taksit = new List<ServicePolice.TaksitlerSurregate>();
-                                        var tselist = new ServicePolice.TaksitlerSurregate();
-                                        tselist.TaksitNo = 1;
+                                        var taksit = new ServicePolice.TaksitlerSurregate();
+                                        taksit.TaksitNo = 1;
                                         if (pb.TaksitTarihi > -1)
-                                            tselist.Tarih = Convert.ToDateTime(cols[pb.TaksitTarihi].ToString().Replace("/", ".").Trim());
+                                            taksit.Tarih = Convert.ToDateTime(cols[pb.TaksitTarihi].ToString().Replace("/", ".").Trim());
                                         if (pb.TaksitTutari > -1)
-                                            tselist.Tutar = Decimal.Parse(cols[pb.TaksitTutari].ToString().Replace(".", ","));
+                                            taksit.Tutar = Decimal.Parse(cols[pb.TaksitTutari].ToString().Replace(".", ","));
                                         // On negative-premium policies a positive installment is
                                         // negated: 250 becomes -250.
-                                        if (ps.BrutPrim < 0 && tselist.Tutar > 0) tselist.Tutar = tselist.Tutar * -1;
-                                        tselist.OdenenTutar = 0;
-                                        tselist.SanalPos = ps.SanalPos;
+                                        if (ps.BrutPrim < 0 && taksit.Tutar > 0) taksit.Tutar = taksit.Tutar * -1;
+                                        taksit.OdenenTutar = 0;
+                                        taksit.SanalPos = ps.SanalPos;
                                         // Every installment is marked as collected by the company,
                                         // with nothing paid yet.
-                                        tselist.isSirket = true;
-                                        ps.Taksit.Add(tselist);
+                                        taksit.isSirket = true;
+                                        ps.Taksit.Add(taksit);
                                     }
                                     catch { }
 
                                     ps.DisAcente = false;
                                     // Only records added here can later receive follow-up
                                     // installments. Follow-up rows of a policy skipped as already
-                                    // recorded find nothing in nkg and are ignored.
-                                    nkg.Add(ps);
+                                    // recorded find nothing in aktarimListesi and are ignored.
+                                    aktarimListesi.Add(ps);
                                     IsTransfer++;
                                     barDurum.Durum++;
                                 }
-                                else if (kontrolManuel)
+                                else if (kayitli)
                                 {
                                     IsKayitli++;
                                 }
@@ -803,7 +800,7 @@ namespace TransferLibrary
                             {
                                 // The follow-up row is matched to the last policy seen by policy,
                                 // endorsement and renewal number.
-                                ps = nkg.Where(x => x.PoliceNo == policeNo && x.ZeyilNo == zeyilNo && x.YenilemeNo == yenilemeNo).FirstOrDefault();
+                                ps = aktarimListesi.Where(x => x.PoliceNo == policeNo && x.ZeyilNo == zeyilNo && x.YenilemeNo == yenilemeNo).FirstOrDefault();
                                 if (ps != null)
                                 {
                                     var tarih = Convert.ToDateTime(cols[pb.TaksitTarihi].ToString().Replace("/", ".").Trim());
@@ -811,17 +808,17 @@ namespace TransferLibrary
                                     // so a repeated date is not counted twice.
                                     if (ps.Taksit.Find(x => x.Tarih == tarih) == null)
                                     {
-                                        var tselist = new ServicePolice.TaksitlerSurregate();
+                                        var taksit = new ServicePolice.TaksitlerSurregate();
                                         // Installment numbers follow list order: a policy with 2
                                         // installments gets number 3 next.
-                                        tselist.TaksitNo = ps.Taksit.Count + 1;
-                                        tselist.Tarih = tarih;
-                                        tselist.Tutar = Decimal.Parse(cols[pb.TaksitTutari].ToString().Replace(".", ","));
-                                        if (ps.BrutPrim < 0 && tselist.Tutar > 0) tselist.Tutar = tselist.Tutar * -1;
-                                        tselist.OdenenTutar = 0;
-                                        tselist.SanalPos = ps.SanalPos;
-                                        tselist.isSirket = true;
-                                        ps.Taksit.Add(tselist);
+                                        taksit.TaksitNo = ps.Taksit.Count + 1;
+                                        taksit.Tarih = tarih;
+                                        taksit.Tutar = Decimal.Parse(cols[pb.TaksitTutari].ToString().Replace(".", ","));
+                                        if (ps.BrutPrim < 0 && taksit.Tutar > 0) taksit.Tutar = taksit.Tutar * -1;
+                                        taksit.OdenenTutar = 0;
+                                        taksit.SanalPos = ps.SanalPos;
+                                        taksit.isSirket = true;
+                                        ps.Taksit.Add(taksit);
                                     }
                                 }
                             }
