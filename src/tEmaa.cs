@@ -648,7 +648,7 @@ namespace TransferLibrary
                                         }
                                         catch
                                         {
-                                            yeniPolice.Kur = (float)1.00;
+                                            yeniPolice.Kur = 1f;
                                         }
                                         // The cell only counts as set when it is exactly "Evet".
                                         // Anything else leaves the value false, and a false value
@@ -831,7 +831,7 @@ namespace TransferLibrary
                                             // amounts are never converted to zero.
                                             if (yeniPolice.Kur == null || yeniPolice.Kur == 0)
                                             {
-                                                yeniPolice.Kur = (float)1.00;
+                                                yeniPolice.Kur = 1f;
                                             }
                                             // Only the exact code "TL" is copied unchanged. Any
                                             // other code, including an empty one, is multiplied by
@@ -1522,11 +1522,11 @@ namespace TransferLibrary
                                                 yeniPolice.Kur = float.Parse(val.Replace('.', ','));
                                             }
                                             else
-                                                yeniPolice.Kur = (float)1.00;
+                                                yeniPolice.Kur = 1f;
                                         }
                                         catch
                                         {
-                                            yeniPolice.Kur = (float)1.00;
+                                            yeniPolice.Kur = 1f;
                                         }
                                         // Any value present in the virtual POS column counts as
                                         // yes, not only "Evet". The instance flag also turns it
@@ -1728,7 +1728,7 @@ namespace TransferLibrary
                                         {
                                             if (yeniPolice.Kur == null || yeniPolice.Kur == 0)
                                             {
-                                                yeniPolice.Kur = (float)1.00;
+                                                yeniPolice.Kur = 1f;
                                             }
                                             if (yeniPolice.DovizTipi == "TL")
                                             {
